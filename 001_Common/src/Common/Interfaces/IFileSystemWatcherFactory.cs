@@ -1,0 +1,7 @@
+namespace Common.Interfaces
+{
+  public interface IFileSystemWatcherFactory
+  {
+    IFileSystemWatcher CreateFileSystemWatcher(string path);
+  }
+}

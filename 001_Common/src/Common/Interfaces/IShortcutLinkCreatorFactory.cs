@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Common.Interfaces
+{
+  public interface IShortcutLinkCreatorFactory
+  {
+    List<IShortcutLinkCreator> GetShortcutLinkCreators();
+  }
+}

@@ -1,0 +1,11 @@
+namespace Calrelio.ServiceModel.Admin
+{
+    /// <summary>
+    /// AppId is first and therefore the default.
+    /// </summary>
+    public enum IoCrawlingSourcesOrderBy
+    {
+        AppId,
+        Title
+    }
+}

@@ -1,0 +1,55 @@
+namespace Calrelio.ServiceModel.Types.Admin
+{
+  /// <summary>
+  /// Themeable UI colour slots; values are positional, so add new ones only at the end.
+  /// </summary>
+  public enum ColorSchemeType
+  {
+    NavBackgroundColor,
+    NavBackgroundColorDarker,
+    NavPrimaryTextColor,
+    NavHighLightColor,
+    NavMenuColor,
+    NavLightningColor,
+    NavActiveTab,
+    NavActiveForm,
+    ButtonColorNormal,
+    ButtonColorNormalGradient,
+    ButtonColorShadow,
+    ButtonColorHover,
+    ButtonColorHoverGradient,
+    ButtonColorHoverShadow,
+    ButtonTextColor,
+    FormColor,
+    FormColorHover,
+    FormTextColor,
+    FormGlowColor,
+    FormBorderColor,
+    FormBorderColorHover,
+    MenuBackgroundColor,
+    MenuItemColor,
+    MenuItemColorHover,
+    MenuTextColor,
+    SliderPanelBackgroundColor,
+    SliderPanelArrowBorderColor,
+    SliderPanelRatingStarColor,
+    SliderPanelRatingStarBorderColor,
+    SliderPanelNormalTextColor,
+    SliderPanelHighTextColor,
+    GridBackgroundColor,
+    GridText,
+    GridTextBorder,
+    FooterBackgroundColor,
+    FooterTextColor,
+    FooterLinkColor,
+    SearchPanelBackgroundColor,
+    SearchPanelResultsBackgroundColor,
+    SearchPanelResultsTextColor,
+    ShareUrlPassTextColor,
+    ShareUrlPassInputColor,
+    ShareUrlPassInputTextColor,
+    ShareUrlPassInputBorderColorHover,
+    MainPanelColor,
+    MyApplicationsSubPanelColor
+  }
+}

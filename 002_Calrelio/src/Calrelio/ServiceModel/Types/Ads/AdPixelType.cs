@@ -1,0 +1,11 @@
+namespace Calrelio.ServiceModel.Types.Ads
+{
+  /// <summary>
+  /// Unit used for overlay position and size.
+  /// </summary>
+  public enum AdPixelType
+  {
+    Pixels,
+    Percents
+  }
+}

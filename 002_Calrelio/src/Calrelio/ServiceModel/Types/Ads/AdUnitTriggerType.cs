@@ -1,0 +1,13 @@
+namespace Calrelio.ServiceModel.Types.Ads
+{
+  /// <summary>
+  /// Condition that fires an ad unit; Default is value 0.
+  /// </summary>
+  public enum AdUnitTriggerType
+  {
+    Default,
+    MostUsedApplication,
+    LongSession,
+    ConsecutiveDays
+  }
+}

@@ -1,0 +1,14 @@
+namespace Calrelio.ServiceModel.Types.Ads
+{
+  /// <summary>
+  /// Unit kind; each value matches one nested unit on AdUnit.
+  /// </summary>
+  public enum AdUnitTypes
+  {
+    FullscreenBrowserWindow,
+    BannerAd,
+    RichMediaOverlay,
+    DynamicWeb,
+    SideUnit
+  }
+}

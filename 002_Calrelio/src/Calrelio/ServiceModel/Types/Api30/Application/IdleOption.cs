@@ -1,0 +1,12 @@
+namespace Calrelio.ServiceModel.Types.Api30.Application
+{
+    /// <summary>
+    /// Timeouts in seconds. Both default to 0.
+    /// </summary>
+    public class IdleOption
+    {
+        public virtual int IdleUserTimeoutSeconds { get; set; }
+
+        public virtual int InactiveWindowTimeoutSeconds { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Calrelio.ServiceModel.Types.Api30.Application
+{
+    /// <summary>
+    /// One split APK part, given by its Name and download URL.
+    /// </summary>
+    public class SplitFile
+    {
+        public virtual string FileDownloadUrl { get; set; }
+        public virtual string Name { get; set; }
+    }
+}

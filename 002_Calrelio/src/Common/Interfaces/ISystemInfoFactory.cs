@@ -1,0 +1,10 @@
+namespace Common.Interfaces
+{
+    /// <summary>
+    /// Single point for obtaining an ISystemInfo instance.
+    /// </summary>
+    public interface ISystemInfoFactory
+    {
+        ISystemInfo GetSystemInfo();
+    }
+}
