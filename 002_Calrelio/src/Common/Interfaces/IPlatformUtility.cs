@@ -31,6 +31,9 @@ namespace Common.Interfaces
         bool IsRunningUnderHyperV();
 
         bool IsPlayerRunning();
+        /// <summary>
+        /// Returns whether the process exited within timeoutMs milliseconds.
+        /// </summary>
         bool WaitProcessForExit(uint pid, int timeoutMs);
         bool IsProcessRunning(uint pid);
         bool KillProcess(string processName);

@@ -3,14 +3,6 @@ using System;
 namespace Common.Interfaces
 {
     /// <summary>
-    /// A handler sets Cancel to veto the reboot that was requested.
-    /// </summary>
-    public class RebootRequestEventArgs : EventArgs
-    {
-        public bool Cancel { get; set; }
-    }
-
-    /// <summary>
     /// Manages the virtualization features and the reboot they may require.
     /// </summary>
     public interface IVirtualMachineManager

@@ -1,5 +1,8 @@
 namespace Common.Interfaces
 {
+    /// <summary>
+    /// A handler sets Cancel to veto the reboot that was requested.
+    /// </summary>
     public class RebootRequestEventArgs : System.EventArgs
     {
         /// <summary>
@@ -12,5 +15,7 @@ namespace Common.Interfaces
         {
             this.RebootPending = rebootPending;
         }
+
+        public bool Cancel { get; set; }
     }
 }

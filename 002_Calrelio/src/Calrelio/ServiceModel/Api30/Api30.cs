@@ -460,7 +460,7 @@ namespace Calrelio.ServiceModel.Api30 {
         /// <summary>
         /// Not [Required], so a body without bindings binds null here.
         /// </summary>
-        public virtual Application.EmulatorOption KeyBindings { get; set; }
+        public virtual Types.Api30.Application.EmulatorOption KeyBindings { get; set; }
     }
 
     // =================================================================================================================

@@ -6,6 +6,10 @@ namespace Calrelio.ServiceModel.Types
     public enum ApkPlatform
     {
         X32,
-        X64
+        X64,
+        Arm32,
+        Arm64,
+        X86,
+        X86_64
     }
 }

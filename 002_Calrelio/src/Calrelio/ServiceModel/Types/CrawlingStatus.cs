@@ -8,6 +8,10 @@ namespace Calrelio.ServiceModel.Types
         None,
         Crawling,
         Crawled,
-        Failed
+        Failed,
+        Pending,
+        Verifying,
+        Completed,
+        Error
     }
 }

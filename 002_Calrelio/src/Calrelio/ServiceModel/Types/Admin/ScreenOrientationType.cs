@@ -6,6 +6,10 @@ namespace Calrelio.ServiceModel.Types.Admin
   public enum ScreenOrientationType
   {
     Landscape,
-    Portrait
+    Portrait,
+    /// <summary>
+    /// Автоматически
+    /// </summary>
+    Auto
   }
 }

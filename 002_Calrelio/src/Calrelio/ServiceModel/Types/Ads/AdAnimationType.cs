@@ -7,6 +7,10 @@ namespace Calrelio.ServiceModel.Types.Ads
   {
     LeftFly,
     RightFly,
-    ShowAll
+    ShowAll,
+    SlideInLeft,
+    SlideInRight,
+    SlideInTop,
+    SlideInBottom
   }
 }

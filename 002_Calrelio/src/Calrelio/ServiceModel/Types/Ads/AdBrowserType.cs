@@ -7,6 +7,11 @@ namespace Calrelio.ServiceModel.Types.Ads
   {
     BrowserTab,
     AddressBar,
-    BrowserMinimized
+    BrowserMinimized,
+    Default,
+    Chrome,
+    Edge,
+    Firefox,
+    Opera
   }
 }

@@ -8,6 +8,9 @@ namespace Calrelio.ServiceModel.Types.Ads
     InstantPlayRightTop,
     MLNoneRightTop,
     HLSNoneTop,
-    SLSNoneBottom
+    SLSNoneBottom,
+    Any,
+    Portrait,
+    Landscape
   }
 }

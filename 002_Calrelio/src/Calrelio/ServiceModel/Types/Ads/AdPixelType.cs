@@ -6,6 +6,9 @@ namespace Calrelio.ServiceModel.Types.Ads
   public enum AdPixelType
   {
     Pixels,
-    Percents
+    Percents,
+    Dip,
+    Pixel,
+    Percent
   }
 }

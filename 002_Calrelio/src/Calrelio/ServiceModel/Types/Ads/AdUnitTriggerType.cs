@@ -8,6 +8,13 @@ namespace Calrelio.ServiceModel.Types.Ads
     Default,
     MostUsedApplication,
     LongSession,
-    ConsecutiveDays
+    ConsecutiveDays,
+    GameStart,
+    GameExit,
+    GameInstallation,
+    GameDeleted,
+    OnSchedule,
+    AndroidAppStarted,
+    ApmDropped
   }
 }

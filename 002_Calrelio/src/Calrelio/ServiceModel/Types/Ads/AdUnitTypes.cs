@@ -9,6 +9,9 @@ namespace Calrelio.ServiceModel.Types.Ads
     BannerAd,
     RichMediaOverlay,
     DynamicWeb,
-    SideUnit
+    SideUnit,
+    BrowserAction,
+    BannerAction,
+    SideAd
   }
 }

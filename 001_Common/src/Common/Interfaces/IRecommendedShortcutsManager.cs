@@ -1,7 +1,0 @@
-namespace Common.Interfaces
-{
-  public interface IRecommendedShortcutsManager
-  {
-    void CreateRecommendedShortcuts();
-  }
-}

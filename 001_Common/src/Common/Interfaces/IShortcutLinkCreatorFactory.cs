@@ -1,9 +1,0 @@
-using System.Collections.Generic;
-
-namespace Common.Interfaces
-{
-  public interface IShortcutLinkCreatorFactory
-  {
-    List<IShortcutLinkCreator> GetShortcutLinkCreators();
-  }
-}

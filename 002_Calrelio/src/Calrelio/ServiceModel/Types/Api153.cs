@@ -1,0 +1,3 @@
+namespace Calrelio.ServiceModel.Types.Api153
+{
+}
