@@ -12,6 +12,9 @@ namespace Common.Objects
         Application = 1,
 
         /// Calrelio shortcut
-        Calrelio = 2
+        Calrelio = 2,
+
+        /// App folder record, kept without an app id
+        Directory = 3
     }
 }
