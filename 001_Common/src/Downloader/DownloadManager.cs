@@ -22,6 +22,20 @@ namespace Downloader
         public DownloadInfo DownloadInfo { get; set; }
     }
 
+    public class DownloadManagerProgressChangedEventArgs : EventArgs
+    {
+        public long DownloadedBytes { get; set; }
+        public long TotalBytes { get; set; }
+        public long ElapsedMs { get; set; }
+        public long? RemainingMs { get; set; }
+        public long? Bandwidth { get; set; }
+    }
+
+    public class DownloadManagerCompletedEventArgs : EventArgs
+    {
+        public List<DownloadResult> Results { get; set; }
+    }
+
     public class DownloadInfo
     {
         internal DownloadResult DownloadResult { get; set; }

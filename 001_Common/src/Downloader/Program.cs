@@ -20,24 +20,16 @@ using Common.StatisticsMessaging;
 using Downloader.Managers;
 using Downloader.Objects;
 using Downloader.Helpers;
-using Common.CommonProgressing;
 using Downloader.CommonProgressing;
 using Downloader.CommonProgressing.RemoteDownloaderInfo;
-using Downloader.Objects.Exceptions;
 using Downloader.ThirdPartySoftware;
 using Common.Interfaces;
 using Common.Windows.Managers;
 using Common.Windows.Utils;
 using Common.Utils;
-using Common.Interfaces.Managers;
-using Downloader.Objects.ApplicationExit;
 using Calrelio.ServiceModel.Types;
 using Common.Managers.SourceSettings;
 using Calrelio.ServiceModel.Types.Api30;
-using Calrelio.ServiceModel.Types.Api153;
-using Common.Windows.Interop.Managers.UnInstaller;
-using Common.Windows.Helpers;
-using Common.Windows.Interop.Managers;
 
 namespace Downloader
 {
@@ -600,7 +592,7 @@ namespace Downloader
             
             // An x64-only app cannot run on an emulator already installed as x32, so
             // initialization stops here.
-            var is64Bit = (applicationData?.Application as GamestoreApplicationData371)?.Platform == ApkPlatform.X64;
+            var is64Bit = (applicationData?.Application as GamestoreApplicationData371)?.Platform == ApkPlatform.X86_64;
 			if (WinApiMsiDataProvider.IsProductInstalled && platformUtility.GetApkPlatform(startupData.InstallPath) == ApkPlatform.X32 && is64Bit)
             {
                 var msg = $"Application '{applicationData.Application.Title}' is not available";

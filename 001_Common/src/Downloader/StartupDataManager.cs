@@ -82,12 +82,12 @@ namespace Downloader
                     // A newer MSI means the emulator will be reinstalled, so its platform is
                     // chosen fresh. Otherwise the platform of the existing install is kept.
                     platform = startupData.UpdateData.Version > installedVersion
-                                   ? (isPossibleToInstallAndroidX64 ? ApkPlatform.AndroidX64 : ApkPlatform.Android)
+                                   ? (isPossibleToInstallAndroidX64 ? ApkPlatform.X64 : ApkPlatform.X32)
                                    : pl.GetApkPlatform(startupData.InstallPath);
                 }
                 else
                 {
-                    platform = isPossibleToInstallAndroidX64 ? ApkPlatform.AndroidX64 : ApkPlatform.Android;
+                    platform = isPossibleToInstallAndroidX64 ? ApkPlatform.X64 : ApkPlatform.X32;
                 }
 
                 // bool.Parse throws when the key is missing or invalid. The outer catch then
@@ -135,10 +135,6 @@ namespace Downloader
                                                       out retryCount)
                                              ? retryCount
                                              : 5;
-                // The config value is taken as seconds and stored as milliseconds. The default of
-                // 5 becomes 5000, and that value is passed to the downloader as its maximum tries
-                // count.
-                startupData.RetryCount *= 1000; // Convertation to milliseconds
                 log.Info($"{nameof(startupData.RetryCount)}: {startupData.RetryCount}");
 
                 startupData.SilentMode = ConfigurationManager.AppSettings[$"{nameof(startupData.SilentMode)}"] ??

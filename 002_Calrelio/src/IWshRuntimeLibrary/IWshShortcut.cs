@@ -12,7 +12,6 @@ namespace IWshRuntimeLibrary
     [DefaultMember("FullName")]
     [ComImport]
     [Guid("F935DC23-1CF0-11D0-ADB9-00C04FD58A0B")]
-    [TypeIdentifier]
     public interface IWshShortcut
     {
         /// <summary>

@@ -9,6 +9,7 @@ using log4net;
 using Calrelio.ServiceModel.Api30;
 using Calrelio.ServiceModel.Types.Api30;
 using ServiceStack;
+using ServiceStack.Text;
 
 namespace Common.Managers
 {
@@ -38,6 +39,8 @@ namespace Common.Managers
             this.apiUrl = apiUrl;
             this.source = source;
             this.hwid = hwid;
+            // ServiceStack.Text reads the units' subclasses by __type only for allowed types.
+            JsConfig.AllowRuntimeType = type => type.Namespace?.StartsWith("Calrelio.ServiceModel") == true;
         }
 
         public List<AdCampaign31> GetAdCampaigns()

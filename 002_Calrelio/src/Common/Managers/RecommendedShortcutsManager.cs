@@ -102,9 +102,9 @@ namespace Common.Managers
                         jsonPath,
                         source,
                         googleAnalyticsId,
-                        isActionCreateShortcut: true,
+                        isRecommended: true,
                         shortcutType: ShortcutType.Communicator,
-                        useStartup: false);
+                        updateUninstallData: false);
 
                     log.Info($"{(shortcutCreationResult ? "Successfully" : "Unsuccessfully")} created the recommended shortcut for app: {shortcut.Id}");
                     if (shortcutCreationResult)

@@ -6,7 +6,7 @@ using log4net;
 
 namespace Common.Windows.Utils
 {
-    public class DismLauncher : WinUtilLauncherBase
+    public class DismLauncher : Common.Utils.UtilLauncherBase
     {
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         public enum DismAction

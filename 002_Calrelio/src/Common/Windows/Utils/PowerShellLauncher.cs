@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace Common.Windows.Utils
 {
-    public class PowerShellLauncher : WinUtilLauncherBase
+    public class PowerShellLauncher : UtilLauncherBase
     {
         #region Private Members
         private readonly static ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);

@@ -1,0 +1,10 @@
+namespace Downloader
+{
+  /// <summary>
+  /// Windows Installer error codes returned by the msi.dll functions in <see cref="MsiInterop"/>.
+  /// </summary>
+  public enum MsiError : uint
+  {
+    ERROR_SUCCESS = 0
+  }
+}
