@@ -1,14 +1,15 @@
-/* Stand-in for Windows Installer's msi.dll (built as libmsi.so, which Mono loads for DllImport "msi"/"msi.dll").
- * Answers the product queries from the installed-products file that stubs/bin/msiexec writes ($MSI_PRODUCTS_FILE,
- * default $TMPDIR/msi-products.txt: one line per product, "{ProductCode}\tName=Value\t...") and costs the stand-in's
- * packages (text files of Name=Value lines: ProductName, ProductCode, ProductVersion, UpgradeCode, Template, and one
- * "Feature=<name> <bytes>" line per feature). Plain names take UTF-8 strings (what Mono passes for Ansi/Auto), the
- * W names UTF-16 (Mono looks for them first for CharSet.Unicode, as DTF declares). */
+/* Stand-in for Windows Installer's msi.dll (libmsi.so): answers product queries from the installed-products file that
+ * stubs/bin/msiexec writes, and costs the stand-in's text packages (e.g. stubs/store/data/installer/Elranex.msi). */
+
+/* Installed products: $MSI_PRODUCTS_FILE (default $TMPDIR/msi-products.txt), a line "{ProductCode}\tName=Value\t..." each.
+ * A package: Name=Value lines (ProductName, ProductCode, ProductVersion, UpgradeCode, Template) and "Feature=<name> <bytes>".
+ * Plain names take UTF-8 strings (what Mono passes for Ansi/Auto), W names UTF-16 (Mono's first try for CharSet.Unicode,
+ * as DTF declares its imports). */
+#include <pthread.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
-#include <unistd.h>
 #include <sys/statvfs.h>
 
 typedef unsigned short WCHAR;
@@ -20,6 +21,7 @@ enum { OK = 0, NO_MORE_ITEMS = 259, MORE_DATA = 234, DIRECTORY = 267, INVALID_HA
 struct package { char lines[64][512]; int count, step, refs; char target[4096]; };
 struct handle { struct package *pkg; int pos; char text[512]; };
 static struct handle handles[1024];
+static pthread_mutex_t handles_lock = PTHREAD_MUTEX_INITIALIZER; /* DTF closes handles from the finalizer thread too */
 static unsigned ui_level = 1, ui_filter;
 static ui_handler_t ui_handler;
 static void *ui_context;
@@ -147,14 +149,16 @@ unsigned MsiGetProductInfoExW(const WCHAR *product, const WCHAR *userSid, int co
 /* Package sessions, their database, summary information, views and records are handles into one table. */
 static int new_handle(struct package *pkg, const char *text)
 {
-    for (int h = 1; h < 1024; h++)
-        if (!handles[h].pkg) {
-            handles[h] = (struct handle){ pkg, 0, "" };
-            snprintf(handles[h].text, sizeof handles[h].text, "%s", text ? text : "");
-            pkg->refs++;
-            return h;
-        }
-    return 0;
+    int h = 1;
+    pthread_mutex_lock(&handles_lock);
+    while (h < 1024 && handles[h].pkg) h++;
+    if (h < 1024) {
+        handles[h] = (struct handle){ pkg, 0, "" };
+        snprintf(handles[h].text, sizeof handles[h].text, "%s", text ? text : "");
+        pkg->refs++;
+    }
+    pthread_mutex_unlock(&handles_lock);
+    return h < 1024 ? h : 0;
 }
 
 static struct package *pkg_of(int h) { return h > 0 && h < 1024 ? handles[h].pkg : NULL; }
@@ -183,11 +187,12 @@ static long long feature_cost(struct package *p, const char *feature)
 
 unsigned MsiCloseHandle(int h)
 {
+    pthread_mutex_lock(&handles_lock);
     struct package *p = pkg_of(h);
-    if (!p) return h ? INVALID_HANDLE : OK;
-    handles[h].pkg = NULL;
-    if (!--p->refs) free(p);
-    return OK;
+    if (p) handles[h].pkg = NULL;
+    if (p && !--p->refs) free(p);
+    pthread_mutex_unlock(&handles_lock);
+    return p || !h ? OK : INVALID_HANDLE;
 }
 
 unsigned MsiSetInternalUI(unsigned level, void *window)

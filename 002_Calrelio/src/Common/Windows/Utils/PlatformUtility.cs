@@ -219,6 +219,9 @@ namespace Common.Windows.Utils
             return Environment.OSVersion.VersionString;
         }
 
+        /// <summary>
+        /// A hypervisor sets this CPU flag for the machines it runs.
+        /// </summary>
         public bool IsRunningUnderHyperV()
         {
             return GetCpuFlags()?.Contains("hypervisor") == true;

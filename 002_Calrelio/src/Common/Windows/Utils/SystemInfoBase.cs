@@ -18,8 +18,8 @@ namespace Common.Windows.Utils
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private const double BytesToGb = 1024 * 1024 * 1024;
         private static readonly Version DotNetFramework451 = new Version(4, 5, 1);
-        protected readonly IPlatformUtility platformUtility;
-        protected readonly IProductSettings productSettings;
+        private readonly IPlatformUtility platformUtility;
+        private readonly IProductSettings productSettings;
 
         protected SystemInfoBase(IPlatformUtility platformUtility, IProductSettings productSettings)
         {

@@ -1,0 +1,61 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Common.Managers;
+using Common.Windows.Utils;
+using Xunit;
+using static Common.Windows.Utils.PelleDorLauncher;
+
+namespace Tests
+{
+    [Collection("store")]
+    public class PelleDorTests
+    {
+        private readonly string home = Path.Combine(Path.GetTempPath(), "pelledor-" + Path.GetRandomFileName());
+
+        private static int Run(string args)
+        {
+            using (var process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Store.Root, "out", "PelleDor.exe") + "\" " + args) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
+
+        [Fact]
+        public void PelleDorCreatesTheAppStoreAndRecommendedShortcutsWithTheirRecords()
+        {
+            var local = Directory.CreateDirectory(Path.Combine(home, "Local")).FullName;
+            var desktop = Directory.CreateDirectory(Path.Combine(home, "Desktop")).FullName;
+            File.Copy(Path.Combine(Store.Root, "stubs/store/data/calrelio/calrelio.json"), Path.Combine(local, "calrelio.json"));
+            new PelleDorLauncher(new PelleDorLaunchArgs
+            {
+                InstallPath = Path.Combine(home, "Program"),
+                DesktopPath = desktop,
+                LocalAppDataPath = local,
+                CalrelioJsonFilePath = Path.Combine(local, "calrelio.json"),
+                GoogleAnalyticsId = "12345",
+                AppShortcutArgs = new AppShortcutArgs { AppId = "com.example.game", AppName = "Game", AppIconUrl = Store.Url + "/icons/app.png", AppLauncherMode = true },
+                CalrelioShortcutArgs = new CalrelioShortcutArgs { ApiUrl = Store.Url, Source = "web" },
+                RecommendedShortcutsArgs = new RecommendedShortcutsArgs { ApiUrl = Store.Url, Source = "web" }
+            }).GetOutputString();
+
+            Assert.Equal(new[] { "Chess.lnk", "Game.lnk", "Maps.lnk", "Play Store.lnk" }, Directory.GetFiles(desktop).Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Contains("Arguments=--appId=com.example.game --source=\"web\" --hide --from-shortcut --app-launcher --google-analytics-id=12345", File.ReadAllLines(Path.Combine(desktop, "Game.lnk")));
+            Assert.True(File.Exists(Path.Combine(local, "com.example.game", "com.example.game.icon.png")));
+            Assert.True(File.Exists(Path.Combine(local, "app.png")));
+            var records = new UninstallDataManager(Path.Combine(local, UninstallDataManager.UninstallDataFilename)).Read().Shortcuts;
+            Assert.Equal(new[] { "com.example.game:Installed", ":Installed", "com.example.maps:NotInstalled", "com.example.chess:NotInstalled" }, records.Select(s => s.AppId + ":" + s.State));
+        }
+
+        [Fact]
+        public void PelleDorExitCodesTellMissingInputAndNothingToDo()
+        {
+            var paths = $"--install-path=\"{home}\" --desktop-path=\"{home}\" --local-app-data-path=\"{home}\"";
+            Assert.Equal(254, Run(""));
+            Assert.Equal(2, Run(paths + " --create-app-shortcut --app-name=Game"));
+            Assert.Equal(1, Run(paths));
+            Assert.False(Directory.Exists(home));
+        }
+    }
+}
