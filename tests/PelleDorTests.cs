@@ -1,8 +1,12 @@
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using Calrelio.ServiceModel.Types.Api371;
 using Common.Managers;
+using Common.Objects;
 using Common.Windows.Utils;
+using Downloader.Helpers;
+using Downloader.Objects;
 using Xunit;
 using static Common.Windows.Utils.PelleDorLauncher;
 
@@ -46,6 +50,31 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(local, "app.png")));
             var records = new UninstallDataManager(Path.Combine(local, UninstallDataManager.UninstallDataFilename)).Read().Shortcuts;
             Assert.Equal(new[] { "com.example.game:Installed", ":Installed", "com.example.maps:NotInstalled", "com.example.chess:NotInstalled" }, records.Select(s => s.AppId + ":" + s.State));
+        }
+
+        [Fact]
+        public void DownloaderRunsPelleDorForTheAppAndStoreShortcuts()
+        {
+            var local = Directory.CreateDirectory(Path.Combine(home, "Local")).FullName;
+            File.Copy(Path.Combine(Store.Root, "stubs/store/data/calrelio/calrelio.json"), Path.Combine(local, "calrelio.json"));
+            File.WriteAllText(Path.Combine(local, "userconfig.json"), "{}");
+            var startupData = new StartupData
+            {
+                InstallPath = Path.Combine(home, "Program"),
+                DesktopUserPath = Directory.CreateDirectory(Path.Combine(home, "Desktop")).FullName,
+                LocalAppDataPath = local,
+                CalrelioJsonFilePath = Path.Combine(local, "calrelio.json"),
+                GameStoreUrl = Store.Url,
+                ShouldInstallCalrelio = true,
+                CommonAppData = new CommonAppData { AppId = "com.example.game", Source = "web" }
+            };
+            var game = new GamestoreApplicationData371 { Id = "com.example.game", Title = "Game", IconUrl = Store.Url + "/icons/app.png", ApkUrl = Store.Url + "/game.apk" };
+            var uninstallDataManager = new UninstallDataManager(Path.Combine(local, UninstallDataManager.UninstallDataFilename));
+
+            new ShortcutHelper(null, new PlatformUtility(), startupData, new ApplicationSettings371 { Application = game }, null, uninstallDataManager, null, null, false).CreateDesktopShortcuts();
+
+            Assert.Equal(new[] { "Game.lnk", "Play Store.lnk" }, Directory.GetFiles(startupData.DesktopUserPath).Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Equal(2, uninstallDataManager.Read().Shortcuts.Count);
         }
 
         [Fact]
