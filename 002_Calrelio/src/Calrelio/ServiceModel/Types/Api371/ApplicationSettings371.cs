@@ -3,6 +3,7 @@ namespace Calrelio.ServiceModel.Types.Api371
     /// <summary>
     /// Application is typed as the interface, so any IApplicationData371 can be sent.
     /// </summary>
+    [System.Serializable]
     public class ApplicationSettings371
     {
         public virtual IApplicationData371 Application { get; set; }

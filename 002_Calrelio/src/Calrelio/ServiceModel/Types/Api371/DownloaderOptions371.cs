@@ -8,6 +8,7 @@ namespace Calrelio.ServiceModel.Types.Api371
     /// Options sent to the downloader window. ImageUrls starts empty, so an absent image set reads
     /// as zero images rather than null.
     /// </summary>
+    [System.Serializable]
     public class DownloaderOptions371
     {
         public DownloaderOptions371()

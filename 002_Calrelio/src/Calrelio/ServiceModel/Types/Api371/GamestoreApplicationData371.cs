@@ -8,6 +8,7 @@ namespace Calrelio.ServiceModel.Types.Api371
     /// Install data for a gamestore app: the APK, its extra and split files, and the emulator
     /// settings needed to run it.
     /// </summary>
+    [System.Serializable]
     public class GamestoreApplicationData371 : IApplicationData371
     {
         public GamestoreApplicationData371()

@@ -3,6 +3,7 @@ namespace Calrelio.ServiceModel.Types.Api371
     /// <summary>
     /// Launch data for an io app: a web game played at ApplicationUrl.
     /// </summary>
+    [System.Serializable]
     public class IoApplicationData371 : IApplicationData371
     {
         public virtual string Id { get; set; }

@@ -4,6 +4,7 @@ namespace Calrelio.ServiceModel.Types.Api30.Application
     /// Extra file for an APK, identified by ObbType and its own VersionCode, with its size held as
     /// a long.
     /// </summary>
+    [System.Serializable]
     public class AdditionalFile
     {
         public virtual string FileDownloadUrl { get; set; }

@@ -3,6 +3,7 @@ namespace Calrelio.ServiceModel.Types.Api30.Application
     /// <summary>
     /// Video shown in the downloader at LocationX and LocationY with the given Width and Height.
     /// </summary>
+    [System.Serializable]
     public class DownloaderVideo
     {
         public virtual string VideoUrl { get; set; }

@@ -6,6 +6,7 @@ namespace Calrelio.ServiceModel.Types.Api30.Application
     /// Key-binding layout for the emulator. Every binding list starts empty, so an app with no
     /// bindings of a kind has an empty list.
     /// </summary>
+    [System.Serializable]
     public class EmulatorOption
     {
         public EmulatorOption()

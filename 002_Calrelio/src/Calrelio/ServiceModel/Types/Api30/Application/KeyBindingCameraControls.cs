@@ -4,6 +4,7 @@ namespace Calrelio.ServiceModel.Types.Api30.Application
     /// Camera binding over an AreaWidth by AreaHeight region at X and Y, with a sensitivity for
     /// each axis.
     /// </summary>
+    [System.Serializable]
     public class KeyBindingCameraControls
     {
         public virtual string Key { get; set; }

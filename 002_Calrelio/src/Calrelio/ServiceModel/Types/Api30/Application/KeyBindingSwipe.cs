@@ -3,6 +3,7 @@ namespace Calrelio.ServiceModel.Types.Api30.Application
     /// <summary>
     /// Binds Key to a swipe from X, Y to X2, Y2.
     /// </summary>
+    [System.Serializable]
     public class KeyBindingSwipe
     {
         public virtual string Key { get; set; }

@@ -3,6 +3,7 @@ namespace Calrelio.ServiceModel.Types.Api30.Application
     /// <summary>
     /// Joystick binding centred at X, Y over a Radius, moved by four direction keys.
     /// </summary>
+    [System.Serializable]
     public class KeyBindingsJoy
     {
         public virtual string Description { get; set; }

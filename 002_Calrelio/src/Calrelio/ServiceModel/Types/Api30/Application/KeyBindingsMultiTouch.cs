@@ -3,6 +3,7 @@ namespace Calrelio.ServiceModel.Types.Api30.Application
     /// <summary>
     /// Multi-touch binding whose HoldType and MultiTouchType are free strings, not enums.
     /// </summary>
+    [System.Serializable]
     public class KeyBindingsMultiTouch
     {
         public virtual string Description { get; set; }

@@ -3,6 +3,7 @@ namespace Calrelio.ServiceModel.Types.Api30.Application
     /// <summary>
     /// Tilt binding: four direction keys tilt the device by up to Sensitivity.
     /// </summary>
+    [System.Serializable]
     public class KeyBindingsTilt
     {
         public virtual string Description { get; set; }

@@ -1,3 +1,0 @@
-namespace Calrelio.ServiceModel.Types.Api153
-{
-}
