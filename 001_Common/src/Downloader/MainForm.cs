@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Calrelio.ServiceModel.Types.Admin;
 using Calrelio.ServiceModel.Types.Api30;
@@ -12,9 +15,11 @@ using Common.Managers;
 using Common.Objects;
 using Common.StatisticsMessaging;
 using Common.Windows.Managers;
+using Common.Utils;
 using Common.Windows.Utils;
 using Downloader.CommonProgressing;
 using Downloader.Extensions;
+using Downloader.Helpers;
 using Downloader.Managers;
 using Downloader.Objects;
 using log4net;
@@ -44,6 +49,9 @@ namespace Downloader
         private readonly bool isViewOnly;
         private readonly ISystemApiBridge winApi = new WinApiBridge();
         private int progressValue;
+        private TbUtil tbUtil;
+        private readonly Dictionary<DownloadType, string> downloadedFiles = new Dictionary<DownloadType, string>();
+        private DownloadType? failedDownload;
 
         /// <summary>
         /// True while a close comes from the user (the close button); Program clears it before it closes the window.
@@ -84,8 +92,17 @@ namespace Downloader
 
             panelSetup.Visible = !isViewOnly;
             panelProgress.Visible = isViewOnly;
+            if (startupData?.IsMinimizedWindow == true)
+                WindowState = FormWindowState.Minimized;
             ProgressDispatcher.Instance.ProgressChanged += OnProgressChanged;
+            ProgressDispatcher.Instance.HideRequested += OnHideRequested;
         }
+
+        /// <summary>
+        /// The terms page is skipped when the terms were accepted on the command line (-tosa), the source turns them
+        /// off, or the run is quiet.
+        /// </summary>
+        private bool IsTermsPageSkipped => startupData?.TermsOfServiceAccepted == true || sourceSettings?.TermsOfServiceEnabled == false || startupData?.IsQuietMode == true;
 
         /// <summary>
         /// Stops the downloads of the window; the install flow checks it before each step.
@@ -122,14 +139,46 @@ namespace Downloader
             base.OnLoad(e);
         }
 
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (!isViewOnly && IsTermsPageSkipped)
+                StartInstallation();
+        }
+
+        /// <summary>
+        /// A quiet run never shows its window: the handle is made for the flow's calls, and the flow starts at once.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            if (startupData?.IsQuietMode == true && !isViewOnly)
+            {
+                if (!IsHandleCreated)
+                {
+                    CreateHandle();
+                    StartInstallation();
+                }
+                value = false;
+            }
+            base.SetVisibleCore(value);
+        }
+
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             if (isUserCloseApplication && !isViewOnly && ProgressStatus != ProgressStatus.Done)
             {
+                var answer = new CustomMessageBox("Do you really want to cancel the installation?", Text, new KeyValuePair<string, DialogResult>("Yes", DialogResult.Yes),
+                    new KeyValuePair<string, DialogResult>("No", DialogResult.No), CustomMessageBox.Sound.Question).ShowDialog(this);
+                if (answer != DialogResult.Yes)
+                {
+                    e.Cancel = true;
+                    return;
+                }
                 stats.ActionLog(Status.UserCancellation);
                 StopDownload();
             }
             ProgressDispatcher.Instance.ProgressChanged -= OnProgressChanged;
+            ProgressDispatcher.Instance.HideRequested -= OnHideRequested;
             base.OnFormClosing(e);
         }
 
@@ -141,6 +190,30 @@ namespace Downloader
         {
             progressValue = value;
             panelProgressBar.SafeInvoke(panelProgressBar.Invalidate);
+            tbUtil?.UpdateProgress(value);
+        }
+
+        private void OnHideRequested(object sender, EventArgs e)
+        {
+            this.SafeInvoke(Hide);
+        }
+
+        private void OnDownloadProgressChanged(object sender, DownloadManagerProgressChangedEventArgs e)
+        {
+            if (e.TotalBytes > 0)
+                ProgressDispatcher.Instance.Update((int) (e.DownloadedBytes * 100 / e.TotalBytes));
+            SetDownloadSpeedText(e.Bandwidth.HasValue ? $"{e.Bandwidth.Value.BytesToReadableSizeString()}/s" : string.Empty);
+            SetDownloadSpeedTextVisibility(e.Bandwidth.HasValue);
+            SetTimeRemainingText(e.RemainingMs.HasValue ? $"{TimeSpan.FromMilliseconds(e.RemainingMs.Value):hh\\:mm\\:ss} left" : string.Empty);
+        }
+
+        private void OnDownloadFileCompleted(object sender, DownloadManagerDownloadFileCompletedEventArgs e)
+        {
+            var info = e.DownloadInfo;
+            if (info.DownloadResult?.Success == true)
+                downloadedFiles[info.DownloadType] = info.DownloadResult.FilePath;
+            else if (!info.IsOptional)
+                failedDownload = info.DownloadType;
         }
 
         private void CloseByUser(object sender, EventArgs e)
@@ -179,23 +252,14 @@ namespace Downloader
             using (var dialog = new FolderBrowserDialog { SelectedPath = textBoxInstallPath.Text })
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
-                {
                     textBoxInstallPath.Text = dialog.SelectedPath;
-                    startupData.InstallPath = dialog.SelectedPath;
-                }
             }
         }
 
-        /// <summary>
-        /// The user has accepted the terms: the window turns to its progress page, where the install flow
-        /// (download, install, shortcuts, launch) runs.
-        /// </summary>
         private void Continue(object sender, EventArgs e)
         {
             stats.ActionLog(Status.UserAcceptedTermsOfService);
-            panelSetup.Visible = false;
-            panelProgress.Visible = true;
-            ProgressStatus = ProgressStatus.Downloading;
+            StartInstallation();
         }
 
         private void PaintProgressBar(object sender, PaintEventArgs e)
@@ -216,6 +280,177 @@ namespace Downloader
         #endregion
 
         #region Private methods
+
+        /// <summary>
+        /// The window turns to its progress page, where the install flow (download, install, shortcuts, launch) runs.
+        /// </summary>
+        private void StartInstallation()
+        {
+            if (customCheckBoxCustomSettings.Checked)
+            {
+                startupData.InstallPath = textBoxInstallPath.Text;
+                shortcutManager.ChangeInstallPath(startupData.InstallPath);
+            }
+            panelSetup.Visible = false;
+            panelProgress.Visible = true;
+            ProgressStatus = ProgressStatus.Downloading;
+            try
+            {
+                tbUtil = new TbUtil(Handle);
+            }
+            catch (Exception e)
+            {
+                log.Warn("The taskbar can't show the progress.", e);
+            }
+            new Thread(Install) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Downloads, then installs .NET 4.5.1 when it is missing and the emulator when it needs an update, the
+        /// third-party software, the shortcuts, and launches the game or the store; then closes the window.
+        /// </summary>
+        private void Install()
+        {
+            try
+            {
+                SetStatusLabelText("Downloading...");
+                var downloadManager = new DownloadManager(stats, startupData, envData, applicationData, calreLioData, Program.msiUrl, Program.DotNetFramework451Url);
+                downloadManager.ProgressChanged += OnDownloadProgressChanged;
+                downloadManager.DownloadFileCompleted += OnDownloadFileCompleted;
+                var downloads = downloadManager.StartDownloadAsync();
+                while (!downloads.Wait(500))
+                {
+                    if (isDownloadStopped) return;
+                }
+                if (failedDownload != null)
+                {
+                    if (failedDownload == DownloadType.NetFramework) stats.ActionLog(Status.DownloaderDotNetDownloadingFailed);
+                    SilentMessageBox.Instance.ShowError(log, $"Can't download the {failedDownload.Value.GetDescription()}.", this);
+                    return;
+                }
+
+                ProgressStatus = ProgressStatus.Installing;
+                SetDownloadSpeedTextVisibility(false);
+                SetTimeRemainingText(string.Empty);
+                var wasEmulatorInstalled = envData.IsEmulatorInstalled;
+                if (!envData.SysInfo.HasDotNetFramework451 && !InstallDotNet(downloadedFiles[DownloadType.NetFramework])) return;
+                if (envData.EmulatorNeedsUpdate && !InstallEmulator(downloadedFiles[DownloadType.MsiInstaller])) return;
+                if (isDownloadStopped) return;
+                Program.thirdPartySoftwareManager?.Install(stats, startupData.ThirdPartyExe, startupData.ThirdPartyExeArg);
+
+                SetStatusLabelText("Creating shortcuts...");
+                var shortcutHelper = new ShortcutHelper(stats, platformUtility, startupData, applicationData, calreLioData, uninstallDataManager, shortcutManager, Icon,
+                    msiDataProvider.IsProductInstalled);
+                if (wasEmulatorInstalled)
+                    shortcutHelper.UpdateAppShortcut();
+                else
+                    shortcutHelper.CreateDesktopShortcuts();
+
+                Launch();
+                ProgressStatus = ProgressStatus.WaitingForUserLogin;
+                ProgressDispatcher.Instance.ProgressComplete();
+                ProgressStatus = ProgressStatus.Done;
+                stats.ActionLog(Status.DownloaderInstallationFinished);
+            }
+            catch (Exception e)
+            {
+                log.Error("The installation failed.", e);
+                stats.SendException(e);
+                SilentMessageBox.Instance.ShowError(log, $"The installation failed: {e.Message}", this);
+            }
+            finally
+            {
+                // A restart resumes the emulator's install, so its resume files stay.
+                if (!Program.MsiNeedsResume)
+                {
+                    resumeManager.Stop();
+                    resumeManager.DeleteFiles(startupData.IsQuietMode);
+                }
+                this.SafeInvoke(() =>
+                {
+                    isUserCloseApplication = false;
+                    Close();
+                });
+            }
+        }
+
+        private bool InstallDotNet(string installer)
+        {
+            SetStatusLabelText("Installing .NET Framework 4.5.1...");
+            stats.ActionLog(Status.DownloaderDotNetStartInstallation);
+            var exitCode = Run(installer, $"/q /norestart /log \"{Path.Combine(startupData.LocalAppDataPath, ArtifactsCollector.DotNetLogFileName)}\"");
+            if (envData.SysInfo.HasDotNetFramework451)
+            {
+                stats.ActionLog(Status.DownloaderDotNetCompleteInstallation);
+                return true;
+            }
+            stats.ActionLog(Status.DownloaderDotNetInstallationFailed);
+            SilentMessageBox.Instance.ShowError(log, $"Can't install .NET Framework 4.5.1 (exit code {exitCode}).", this);
+            return false;
+        }
+
+        /// <summary>
+        /// Installs the emulator's package with the Windows Installer into the install path; the installed version
+        /// must then be the offered one.
+        /// </summary>
+        private bool InstallEmulator(string msi)
+        {
+            SetStatusLabelText("Installing the emulator...");
+            var exitCode = (MsiError) Run("msiexec", $"/i \"{msi}\" INSTALLDIR=\"{startupData.InstallPath}\" /qn /norestart " +
+                                                     $"/l*v \"{Path.Combine(startupData.LocalAppDataPath, ArtifactsCollector.MsiLogFileName)}\"");
+            var version = MsiHelper.ParseVersion(MsiInterop.GetProductVersion(Program.ProductName));
+            log.Info($"msiexec: {exitCode}; emulator version: {version}");
+            Program.MsiNeedsResume = exitCode == MsiError.ERROR_SUCCESS_REBOOT_REQUIRED;
+            if (Program.MsiNeedsResume)
+            {
+                SilentMessageBox.Instance.ShowWarn(log, "Please restart the computer: the installation goes on after the restart.", this);
+                return false;
+            }
+            if (exitCode == MsiError.ERROR_SUCCESS && version >= startupData.UpdateData.Version)
+            {
+                envData.IsEmulatorInstalled = true;
+                envData.EmulatorNeedsUpdate = false;
+                return true;
+            }
+            stats.ActionLog(platformUtility.IsRunningUnderAdmin() ? Status.MSIInstallationError : Status.MsiInstallerInsufficientPermission);
+            SilentMessageBox.Instance.ShowError(log, $"Can't install the emulator ({exitCode}).", this);
+            return false;
+        }
+
+        /// <summary>
+        /// Starts the store (store-only installs, or LaunchAppMode Calrelio when the store is installed) or the game,
+        /// as their shortcuts do; a quiet run passes SilentMode and SilentModeArg on.
+        /// </summary>
+        private void Launch()
+        {
+            var source = new[] {startupData.CommonAppData?.Source, applicationData?.Source, calreLioData?.SourceUrl}.Coalesce();
+            var googleAnalyticsId = new[] {startupData.CommonAppData?.GoogleAnalyticsId, applicationData?.GoogleAnalyticsId, calreLioData?.GoogleAnalyticsId}.Coalesce();
+            var isCalrelio = startupData.IsCalreLioLaunching || startupData.LaunchAppMode == LaunchAppMode.Calrelio && startupData.ShouldInstallCalrelio;
+            var type = isCalrelio ? ShortcutType.Calrelio : ShortcutType.Communicator;
+            var arguments = isCalrelio
+                ? shortcutManager.GetArguments("", startupData.CalrelioJsonFilePath, source, googleAnalyticsId, false, type)
+                : shortcutManager.GetArguments(applicationData?.Application?.Id, startupData.GameJsonFilePath, source, googleAnalyticsId);
+            if (startupData.IsQuietMode)
+                arguments += $" --silent-mode={startupData.SilentMode} {startupData.SilentModeArg}";
+
+            SetStatusLabelText("Launching...");
+            stats.ActionLog(isCalrelio ? Status.CalreLioLaunched : Status.LaunchCommunicator);
+            Process.Start(new ProcessStartInfo(shortcutManager.GetTargetPath(type), arguments.Trim())
+                { UseShellExecute = false, WorkingDirectory = shortcutManager.GetWorkingDir(type) })?.Dispose();
+        }
+
+        /// <summary>
+        /// Runs an installer and waits for it; returns its exit code.
+        /// </summary>
+        private static int Run(string fileName, string arguments)
+        {
+            log.Info($"Running '{fileName} {arguments}'.");
+            using (var process = Process.Start(new ProcessStartInfo(fileName, arguments) { UseShellExecute = false, CreateNoWindow = true }))
+            {
+                process.WaitForExit();
+                return process.ExitCode;
+            }
+        }
 
         private static void OpenUrl(string url)
         {

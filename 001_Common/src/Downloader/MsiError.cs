@@ -5,6 +5,8 @@ namespace Downloader
   /// </summary>
   public enum MsiError : uint
   {
-    ERROR_SUCCESS = 0
+    ERROR_SUCCESS = 0,
+    ERROR_INSTALL_USEREXIT = 1602,
+    ERROR_SUCCESS_REBOOT_REQUIRED = 3010
   }
 }

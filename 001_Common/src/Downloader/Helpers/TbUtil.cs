@@ -26,6 +26,18 @@ namespace Downloader.Helpers
       void SetProgressValue(IntPtr hwnd, ulong ullCompleted, ulong ullTotal);
     }
 
+    // The shell's TaskbarList object (CLSID_TaskbarList).
+    [ComImport, Guid("56FDF344-FD6D-11d0-958A-006097C9A090")]
+    private class Tb
+    {
+    }
+
+    private enum Dwm : uint
+    {
+      DWMWA_FORCE_ICONIC_REPRESENTATION = 7,
+      DWMWA_HAS_ICONIC_BITMAP = 10
+    }
+
     [DllImport("gdi32.dll")]
     private static extern bool DeleteObject(IntPtr hObject);
 

@@ -1,20 +1,25 @@
+using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Calrelio.ServiceModel.Types.Api371;
 using Common.Interfaces;
 using Common.StatisticsMessaging;
 using Downloader.Objects;
 using log4net;
+using Microsoft.Win32;
 
 namespace Downloader.Managers
 {
     /// <summary>
-    /// Keeps a copy of the installer in LocalAppDataTempPath so an interrupted install can be resumed.
+    /// Keeps a copy of the installer in LocalAppDataTempPath, started again at the user's next logon (RunOnce), so an
+    /// interrupted install can be resumed.
     /// </summary>
     public class ResumeServiceManager
     {
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        private const string RunOnceKey = @"Software\Microsoft\Windows\CurrentVersion\RunOnce";
 
         private readonly IPlatformUtility platformUtility;
         private readonly StartupData startupData;
@@ -28,17 +33,22 @@ namespace Downloader.Managers
         public void CopyFiles()
         {
             var installer = Process.GetCurrentProcess().MainModule?.FileName;
+            var copy = Path.Combine(startupData.LocalAppDataTempPath, Path.GetFileName(installer));
             log.Info($"Copying '{installer}' to '{startupData.LocalAppDataTempPath}'.");
             platformUtility.SafeCreateDirectory(startupData.LocalAppDataTempPath);
-            File.Copy(installer, Path.Combine(startupData.LocalAppDataTempPath, Path.GetFileName(installer)), true);
+            File.Copy(installer, copy, true);
+            using (var key = Registry.CurrentUser.CreateSubKey(RunOnceKey))
+                key.SetValue(Program.ProductName, $"\"{copy}\" " + string.Join(" ", Environment.GetCommandLineArgs().Skip(1)));
         }
 
         /// <summary>
-        /// Ends the resume of an interrupted install (the install flow registers it).
+        /// Ends the resume of an interrupted install: the copy is no longer started at logon.
         /// </summary>
         public void Stop()
         {
             log.Info("Resume stopped.");
+            using (var key = Registry.CurrentUser.OpenSubKey(RunOnceKey, true))
+                key?.DeleteValue(Program.ProductName, false);
         }
 
         public void DeleteFiles(bool isQuietMode)
