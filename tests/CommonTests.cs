@@ -135,7 +135,7 @@ namespace Tests
             Assert.Equal("Play Store", provider.TryReadCalrelioDataFromServer(Store.Url + "/calrelio/calrelio.json", 1).Caption);
             var fromFile = new CalrelioDataProvider(temp, json);
             Assert.Equal("Play Store", fromFile.GetEmulatorWindowTitle());
-            Assert.Equal(Path.Combine(temp, "app.png"), fromFile.GeEmulatorWindowLocalIconPath());
+            Assert.Equal(Path.Combine(temp, "store.png"), fromFile.GeEmulatorWindowLocalIconPath());
             Assert.Null(new CalrelioDataProvider(temp, Path.Combine(temp, "none.json")).TryReadCalrelioDataFromServer(Store.Url + "/missing.json", 0));
         }
 

@@ -196,6 +196,8 @@ namespace Tests
         [DllImport("libXtst.so.6")] private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
         [DllImport("libXtst.so.6")] private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
         [DllImport("libX11.so.6")] private static extern int XSync(IntPtr display, bool discard);
+        [DllImport("libX11.so.6")] private static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [DllImport("libXtst.so.6")] private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, ulong delay);
 
         /// <summary>
         /// x, y, width and height of the shown top-level window (the installer's), or null.
@@ -244,6 +246,19 @@ namespace Tests
             XSync(display, false);
             XCloseDisplay(display);
             Thread.Sleep(500);
+        }
+
+        /// <summary>
+        /// Presses Enter in the window that has the focus (a dialog's default button).
+        /// </summary>
+        internal static void PressEnter()
+        {
+            var display = XOpenDisplay(null);
+            var enter = XKeysymToKeycode(display, (IntPtr) 0xff0d);
+            XTestFakeKeyEvent(display, enter, true, 0);
+            XTestFakeKeyEvent(display, enter, false, 0);
+            XSync(display, false);
+            XCloseDisplay(display);
         }
 
         #endregion

@@ -47,7 +47,7 @@ namespace Tests
             Assert.Equal(new[] { "Chess.lnk", "Game.lnk", "Maps.lnk", "Play Store.lnk" }, Directory.GetFiles(desktop).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Contains("Arguments=--appId=com.example.game --source=\"web\" --hide --from-shortcut --app-launcher --google-analytics-id=12345", File.ReadAllLines(Path.Combine(desktop, "Game.lnk")));
             Assert.True(File.Exists(Path.Combine(local, "com.example.game", "com.example.game.icon.png")));
-            Assert.True(File.Exists(Path.Combine(local, "app.png")));
+            Assert.True(File.Exists(Path.Combine(local, "store.png")));
             var records = new UninstallDataManager(Path.Combine(local, UninstallDataManager.UninstallDataFilename)).Read().Shortcuts;
             Assert.Equal(new[] { "com.example.game:Installed", ":Installed", "com.example.maps:NotInstalled", "com.example.chess:NotInstalled" }, records.Select(s => s.AppId + ":" + s.State));
         }

@@ -94,14 +94,18 @@ namespace Tests
             var local = Path.GetDirectoryName(uninstallData.UninstallDataPath);
             uninstallData.AddOrUpdateAppId("com.example.chess", Path.Combine(desktop, "Old chess.lnk"));
             var settings = new SourceSettingsDataProvider().GetSourceSettings(Store.Url, "web");
+            // An icon that answers 404 between two good ones: only logged, its shortcut is still made.
+            settings.PinToDesktopApplications.Insert(1, new Calrelio.ServiceModel.Types.Api30.ApplicationShortDetails31 { Id = "com.example.lost", Title = "Lost", IconUrl = Store.Url + "/icons/lost.png" });
+            settings.PinToDesktopApplications.Add(new Calrelio.ServiceModel.Types.Api30.ApplicationShortDetails31 { Id = "com.example.cards", Title = "Cards", IconUrl = Store.Url + "/icons/app.ico" });
 
             new RecommendedShortcutsManager(new DownloadIconManager(), new FileSystemManager(), "42", "game.json", local, "web",
                 NewShortcutManager(), settings, uninstallData).CreateRecommendedShortcuts();
 
-            Assert.Equal(new[] { "Maps.lnk" }, Directory.GetFiles(desktop).Select(Path.GetFileName));
+            Assert.Equal(new[] { "Cards.lnk", "Lost.lnk", "Maps.lnk" }, Directory.GetFiles(desktop).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Contains("Arguments=--appId=com.example.maps --source=\"web\" --hide --from-shortcut --google-analytics-id=42 --pinned-shortcut", Link("Maps"));
             using (new Icon(Path.Combine(local, "com.example.maps", "com.example.maps.icon"))) { }
-            Assert.Equal(new[] { "com.example.chess:Installed", "com.example.maps:NotInstalled" }, uninstallData.Read().Shortcuts.Select(s => s.AppId + ":" + s.State));
+            Assert.Equal(new[] { "com.example.cards:NotInstalled", "com.example.chess:Installed", "com.example.lost:NotInstalled", "com.example.maps:NotInstalled" },
+                uninstallData.Read().Shortcuts.Select(s => s.AppId + ":" + s.State).OrderBy(s => s));
         }
     }
 }

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using Calrelio.ServiceModel.Types.Admin;
 using Calrelio.ServiceModel.Types.Api371;
-using Common.Managers;
-using Common.Managers.SourceSettings;
 using Common.Objects;
 using Downloader;
 using Downloader.CommonProgressing;
@@ -43,7 +41,7 @@ namespace Tests
         public void S1_GameSettingsFromStoreMergedWithInstallerName_DefaultUrlWhenRefused()
         {
             var app = Path.Combine(dir, "app");
-            var json = LaunchUntil("Elranex_com.example.game_web_77.exe", Path.Combine(app, "com.example.game", "com.example.game.json"),
+            var json = LaunchUntil("Elranex_com.example.game_web_77.exe", Path.Combine(app, "com.example.game", "com.example.game.json"), null,
                 "-q", "--app=" + app, "--gameStoreUrl=http://localhost:8901/");
             Assert.Contains("GamestoreApplicationData371", json);
             Assert.Contains("\"Title\":\"Elranex\"", json);
@@ -52,7 +50,7 @@ namespace Tests
             // D6: the game's settings come from --gameStoreUrl
             Assert.Contains("'http://localhost:8901/api371/getAppJson/en/com.example.game.json?source=web", ReadShared(Path.Combine(app, "logs", "Downloader.log")));
 
-            json = LaunchUntil("Elranex_com.example.refused_web.exe", Path.Combine(app, "com.example.refused", "com.example.refused.json"), "-q", "--app=" + app);
+            json = LaunchUntil("Elranex_com.example.refused_web.exe", Path.Combine(app, "com.example.refused", "com.example.refused.json"), null, "-q", "--app=" + app);
             Assert.Contains("\"Id\":\"com.example.refused\",\"Title\":\"Default Game\"", json);
         }
 
@@ -88,23 +86,38 @@ namespace Tests
         }
 
         [Fact]
-        public void D8_NoNetworkAsksRetryOrCancel_CancelEndsTheProgram()
+        public void D8_NoNetworkAsksRetryOrCancel_CancelEndsTheProgram_RetryGoesOnToTheGameSettings()
         {
             var runner = Create<Runner>(Domain("offline", ("CommonApp", "false"), ("PingServers", "no-such-host.invalid")));
             Assert.Equal("No network connection", runner.Main(new string[0], null, DialogResult.Cancel));
             Assert.False(File.Exists(Path.Combine(dir, "ElranexGame", "calrelio.json")));
+
+            // The machine answers no ping (PingServers is 127.0.0.1) until the dialog is up; then Retry.
+            const string noPing = "/proc/sys/net/ipv4/icmp_echo_ignore_all";
+            var app = Path.Combine(dir, "app");
+            var log = Path.Combine(app, "logs", "Downloader.log");
+            File.WriteAllText(noPing, "1");
+            try
+            {
+                var json = LaunchUntil("Elranex_com.example.game_web.exe", Path.Combine(app, "com.example.game", "com.example.game.json"), process =>
+                {
+                    for (var i = 0; i < 300 && !(File.Exists(log) && ReadShared(log).Contains("No network connection.")); i++) Thread.Sleep(100);
+                    Thread.Sleep(2000);
+                    File.WriteAllText(noPing, "0");
+                    InstallTests.PressEnter();
+                }, "--app=" + app);
+                Assert.Contains("\"Title\":\"Elranex\"", json);
+            }
+            finally { File.WriteAllText(noPing, "0"); }
         }
 
         [Fact]
         public void D9_MessageBoxTakesInstallerColours_QuietModeShowsNothing()
         {
-            var settings = new SourceSettingsProvider(new SourceSettingsBackupManager(Path.Combine(dir, "sourcesettings.json"), new FileSystemManager(), false),
-                "web", Store.Url, "").GetSourceSettings();
-            CustomMessageBox.SetupAll(settings);
-            string colours = null;
-            Answer(f => f is CustomMessageBox, f => colours = f.BackColor.ToArgb().ToString("X") + " " + f.Controls.OfType<Downloader.Controls.CustomButton>().First(b => b.Visible).EnableColor.ToArgb().ToString("X"), DialogResult.OK);
-            Assert.True(SilentMessageBox.Instance.ShowError(log4net.LogManager.GetLogger("D9"), "Failed"));
-            Assert.Equal("FF202830 FF1E90FF", colours);
+            // The installing copy's close confirmation, themed by the source settings it loaded.
+            var domain = Domain("themed", ("CommonApp", "false"));
+            try { Assert.Equal("FF202830 FF1E90FF", Create<Runner>(domain).CloseMainWindow(new[] { "--tmp=" + Path.Combine(dir, "resume") })); }
+            finally { AppDomain.Unload(domain); }
 
             SilentMessageBox.Instance.IsQuietMode = true;
             try { Assert.False(SilentMessageBox.Instance.ShowError(log4net.LogManager.GetLogger("D9"), "Failed")); }
@@ -116,7 +129,7 @@ namespace Tests
         {
             var app = Path.Combine(dir, "app");
             var icon = Path.Combine(app, "app.ico");
-            LaunchUntil("Elranex_com.example.game_web.exe", Path.Combine(app, "com.example.game", "com.example.game.json"), "-q", "--app=" + app);
+            LaunchUntil("Elranex_com.example.game_web.exe", Path.Combine(app, "com.example.game", "com.example.game.json"), null, "-q", "--app=" + app);
             Assert.Equal(File.ReadAllBytes(Path.Combine(Store.Root, "stubs", "store", "data", "icons", "app.ico")), File.ReadAllBytes(icon));
             Assert.Contains("\"UninstallIconUrl\":\"" + icon.Replace("\\", "/") + "\"", File.ReadAllText(Path.Combine(app, "calrelio.json")));
         }
@@ -124,10 +137,10 @@ namespace Tests
         #region Helpers
 
         /// <summary>
-        /// Runs Downloader.exe under a copy of the Mono runtime named like a downloaded installer, until file is written;
-        /// returns the file's text.
+        /// Runs Downloader.exe under a copy of the Mono runtime named like a downloaded installer (while drives it), until
+        /// file is written; returns the file's text.
         /// </summary>
-        private string LaunchUntil(string installerName, string file, params string[] args)
+        private string LaunchUntil(string installerName, string file, Action<Process> drive, params string[] args)
         {
             var launcher = Path.Combine(dir, installerName);
             File.Copy(Process.GetCurrentProcess().MainModule.FileName, launcher, true);
@@ -137,6 +150,7 @@ namespace Tests
             {
                 try
                 {
+                    drive?.Invoke(process);
                     for (var i = 0; i < 600 && !File.Exists(file); i++) Thread.Sleep(100);
                     Thread.Sleep(1000);
                     return File.ReadAllText(file);
@@ -249,6 +263,17 @@ namespace Tests
                 main.SetApartmentState(ApartmentState.STA);
                 main.Start();
                 return main.Join(60000) ? seen + (owner == null ? "" : " closed") : "still running";
+            }
+
+            /// <summary>
+            /// Runs Program.Main in its domain and closes its main window; returns the colours of the confirmation asked.
+            /// </summary>
+            public string CloseMainWindow(string[] args)
+            {
+                string colours = null;
+                Answer(f => f is MainForm, f => f.BeginInvoke((Action) f.Close), DialogResult.None);
+                Answer(f => f is CustomMessageBox, f => colours = f.BackColor.ToArgb().ToString("X") + " " + f.Controls.OfType<Downloader.Controls.CustomButton>().First(b => b.Visible).EnableColor.ToArgb().ToString("X"), DialogResult.Yes);
+                return Main(args, null, DialogResult.None) == "still running" ? null : colours;
             }
         }
 

@@ -311,6 +311,7 @@ namespace Downloader
                 source,
                 startupData.GameStoreUrl,
                 startupData.DefaultFaqUrl).GetSourceSettings();
+            CustomMessageBox.SetupAll(sourceSettings);
             DownloadUninstallerIcon(startupData, calreLioData, sourceSettings);
 
             UpdateStatsProperties(stats, applicationData, calreLioData);

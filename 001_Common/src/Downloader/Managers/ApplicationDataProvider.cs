@@ -47,7 +47,8 @@ namespace Downloader.Managers
             {
                 using (var webClient = new WebClient())
                 {
-                    json = await webClient.DownloadStringTaskAsync(uri).ConfigureAwait(false);
+                    // Off the calling thread: the callers wait on .Result, on the window thread once a dialog was shown.
+                    json = await Task.Run(() => webClient.DownloadString(uri)).ConfigureAwait(false);
                 }
             }
             catch (WebException e) when (e.Response is HttpWebResponse response)
