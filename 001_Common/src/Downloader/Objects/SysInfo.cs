@@ -24,16 +24,15 @@ namespace Downloader.Objects
         private const int DotNet451Release = 378675;
 
         private readonly ComputerInfo computerInfo = new ComputerInfo();
-        private readonly bool? isVirtualizationEnabled;
-        private readonly string virtualizationData;
+        private readonly IPlatformUtility platformUtility;
         private readonly string startupPath;
 
         public SysInfo(IPlatformUtility platformUtility, string startupPath, bool isQuietMode)
         {
+            this.platformUtility = platformUtility;
             this.startupPath = startupPath;
             Is64BitOS = platformUtility.Is64BitOperatingSystem();
-            isVirtualizationEnabled = platformUtility.CheckVirtualization(startupPath, out virtualizationData);
-            log.Info($"64-bit OS: {Is64BitOS}; virtualization: {isVirtualizationEnabled} ({virtualizationData}); quiet mode: {isQuietMode}");
+            log.Info($"64-bit OS: {Is64BitOS}; quiet mode: {isQuietMode}");
         }
 
         public string Cpu => ReadLocalMachine(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0", "ProcessorNameString");
@@ -45,12 +44,19 @@ namespace Downloader.Objects
         public bool Is64BitOS { get; }
         public string HddFreeSpace => $"{new DriveInfo(Path.GetPathRoot(Path.GetFullPath(startupPath))).AvailableFreeSpace / BytesToGb:N1}GB";
         public string Sound => ReadLocalMachine(@"SYSTEM\CurrentControlSet\Control\Class\{4d36e96c-e325-11ce-bfc1-08002be10318}\0000", "DriverDesc");
-        public bool? IsVirtualizationEnabled => isVirtualizationEnabled;
+        public bool? IsVirtualizationEnabled => platformUtility.CheckVirtualization(startupPath, out _);
         // Reading OpenGL needs a rendering context, which the Downloader doesn't open.
         public OpenGLData OpenGL => null;
         public double RamAvailable => computerInfo.TotalPhysicalMemory / BytesToGb;
         public string RamFree => $"{computerInfo.AvailablePhysicalMemory / BytesToGb:N1}GB";
-        public string VirtualizationData => virtualizationData;
+        public string VirtualizationData
+        {
+            get
+            {
+                platformUtility.CheckVirtualization(startupPath, out var virtualizationData);
+                return virtualizationData;
+            }
+        }
         public string Bandwidth { get; set; }
 
         public string CpuUsage

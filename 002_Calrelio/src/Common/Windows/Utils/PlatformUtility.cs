@@ -49,42 +49,37 @@ namespace Common.Windows.Utils
         /// </summary>
         public string GetHwid(string localAppDataPath)
         {
-            var path = Path.Combine(localAppDataPath, HwidFileName);
-            try
+            return ReadOrCreateId(Path.Combine(localAppDataPath, HwidFileName), "GetHwid", () =>
             {
-                if (File.Exists(path) && IsGuid(File.ReadAllText(path).Trim()))
-                    return File.ReadAllText(path).Trim();
-
                 GetMacAndIpAddress(out string mac, out _);
                 using (var md5 = MD5.Create())
-                {
-                    var hwid = new Guid(md5.ComputeHash(Encoding.UTF8.GetBytes(mac + Environment.MachineName))).ToString();
-                    ForceSaveFile(path, hwid);
-                    return hwid;
-                }
-            }
-            catch (Exception ex)
-            {
-                log.Error("GetHwid error", ex);
-            }
-            return string.Empty;
+                    return new Guid(md5.ComputeHash(Encoding.UTF8.GetBytes(mac + Environment.MachineName))).ToString();
+            });
         }
 
         public string GetInstallId(string localAppDataPath)
         {
-            var path = Path.Combine(localAppDataPath, InstallIdFileName);
+            return ReadOrCreateId(Path.Combine(localAppDataPath, InstallIdFileName), "GetInstallId", () => Guid.NewGuid().ToString());
+        }
+
+        /// <summary>
+        /// The id saved at path, or a new one from newId, saved there; empty on an error.
+        /// </summary>
+        private string ReadOrCreateId(string path, string what, Func<string> newId)
+        {
             try
             {
-                if (File.Exists(path) && IsGuid(File.ReadAllText(path).Trim()))
-                    return File.ReadAllText(path).Trim();
+                var saved = File.Exists(path) ? File.ReadAllText(path).Trim() : null;
+                if (IsGuid(saved))
+                    return saved;
 
-                var installId = Guid.NewGuid().ToString();
-                ForceSaveFile(path, installId);
-                return installId;
+                var id = newId();
+                ForceSaveFile(path, id);
+                return id;
             }
             catch (Exception ex)
             {
-                log.Error("GetInstallId error", ex);
+                log.Error(what + " error", ex);
             }
             return string.Empty;
         }
