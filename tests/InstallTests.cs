@@ -121,10 +121,7 @@ namespace Tests
         private Status[] Install(string installerName, (string key, string value)[] settings, Action<Process> drive, params string[] args)
         {
             var app = Directory.CreateDirectory(Path.Combine(dir, "app")).FullName;
-            var config = XDocument.Load(Path.Combine(Store.Root, "out", "Downloader.exe.config"));
-            foreach (var (key, value) in settings)
-                config.Descendants("add").First(a => (string) a.Attribute("key") == key).SetAttributeValue("value", value);
-            config.Save(Path.Combine(app, "Downloader.exe.config"));
+            SaveConfig(Path.Combine(Store.Root, "out", "Downloader.exe.config"), Path.Combine(app, "Downloader.exe.config"), settings);
             File.Copy(Path.Combine(Store.Root, "out", "Downloader.exe"), Path.Combine(app, "Downloader.exe"), true);   // Mono reads a linked exe's config beside its target
             foreach (var file in Directory.GetFiles(Path.Combine(Store.Root, "out")).Where(f => !File.Exists(Path.Combine(app, Path.GetFileName(f)))))
                 Run("ln", $"-s \"{file}\" \"{app}\"");
@@ -146,6 +143,17 @@ namespace Tests
             }
             return Regex.Matches(store.Posts().Substring(posts), "/statistics/action .*\"Status\":(\\d+)").Cast<Match>()
                 .Select(m => (Status) int.Parse(m.Groups[1].Value)).ToArray();
+        }
+
+        /// <summary>
+        /// Saves the config file source as target, with the given appSettings values.
+        /// </summary>
+        internal static void SaveConfig(string source, string target, (string key, string value)[] settings)
+        {
+            var config = XDocument.Load(source);
+            foreach (var (key, value) in settings)
+                config.Descendants("add").First(a => (string) a.Attribute("key") == key).SetAttributeValue("value", value);
+            config.Save(target);
         }
 
         /// <summary>

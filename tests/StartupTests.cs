@@ -5,8 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
-using Calrelio.ServiceModel.Types.Admin;
 using Calrelio.ServiceModel.Types.Api371;
 using Common.Objects;
 using Downloader;
@@ -166,11 +164,8 @@ namespace Tests
 
         private AppDomain Domain(string name, params (string key, string value)[] settings)
         {
-            var config = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
-            foreach (var (key, value) in settings)
-                config.Descendants("add").First(a => (string) a.Attribute("key") == key).SetAttributeValue("value", value);
             var file = Path.Combine(dir, name + ".config");
-            config.Save(file);
+            InstallTests.SaveConfig(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, file, settings);
             return AppDomain.CreateDomain(name, null, new AppDomainSetup { ApplicationBase = Path.Combine(Store.Root, "out"), ConfigurationFile = file });
         }
 

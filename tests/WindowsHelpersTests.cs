@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Calrelio.Interfaces;
-using Common.Interfaces;
 using Common.Windows.Utils;
 using Xunit;
 
