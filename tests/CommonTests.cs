@@ -123,6 +123,9 @@ namespace Tests
                 Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(10, 10).ToArgb());
                 Assert.Equal(0, bitmap.GetPixel(30, 10).A);
                 Assert.Equal(0, bitmap.GetPixel(0, 0).A);
+                graphics.Clear(Color.Transparent);
+                graphics.FillRoundedRectangleLeftPart(Brushes.Red, new Rectangle(0, 0, 40, 20), 0, 0, 0.5f);
+                Assert.Equal(new[] { Color.Red.ToArgb(), 0 }, new[] { bitmap.GetPixel(10, 10).ToArgb(), bitmap.GetPixel(30, 10).ToArgb() });
             }
         }
 

@@ -85,6 +85,8 @@ namespace Tests
             Assert.Equal(2, Run(paths + " --create-app-shortcut --app-name=Game"));
             Assert.Equal(1, Run(paths));
             Assert.False(Directory.Exists(home));
+            Assert.EndsWith(" --create-calrelio-shortcut --api-url=\"\" --source=\"web\"",
+                new PelleDorLaunchArgs { InstallPath = home, DesktopPath = home, LocalAppDataPath = home, CalrelioShortcutArgs = new CalrelioShortcutArgs { Source = "web" } }.GetArgsString());
         }
     }
 }

@@ -61,6 +61,12 @@ namespace Tests
             manager.DeleteShortcuts(UninstallShortcutType.Calrelio, UninstallDataAppState.Installed);
             Assert.Empty(Directory.GetFiles(desktop));
             Assert.Empty(uninstallData.Read().Shortcuts);
+
+            // An icon that isn't an image is kept as it was.
+            var svg = Path.Combine(home, "vector.svg");
+            File.WriteAllText(svg, "<svg xmlns=\"http://www.w3.org/2000/svg\"/>");
+            Assert.True(manager.UpdateShortcut("com.example.vector", "Vector", svg, "game.json", "web", null));
+            Assert.Equal("<svg xmlns=\"http://www.w3.org/2000/svg\"/>", File.ReadAllText(svg));
         }
 
         [Fact]
@@ -83,6 +89,10 @@ namespace Tests
                 read.Shortcuts.Select(s => s.AppId + ":" + s.FilePath + ":" + s.Type + ":" + s.State));
             Assert.Equal(new[] { "Game.exe" }, read.ExeNames);
             Assert.Equal("first", read.TaskbarUrl);
+
+            // Records added at once from several threads are all kept.
+            Enumerable.Range(0, 16).AsParallel().WithDegreeOfParallelism(16).ForAll(i => uninstallData.AddOrUpdateAppId("com.example.app" + i, "/a/" + i + ".lnk"));
+            Assert.Equal(18, uninstallData.Read().Shortcuts.Count);
 
             File.WriteAllText(uninstallData.UninstallDataPath, "<broken");
             Assert.Empty(uninstallData.Read().Shortcuts);

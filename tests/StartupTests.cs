@@ -60,6 +60,7 @@ namespace Tests
             Assert.True(sd.IsQuietMode && sd.TermsOfServiceAccepted);
             Assert.Equal(new[] { "/t/tmp", "/t/profile", "/t/desktop", dir, "S-1-5-21", "http://localhost:8901/", Path.Combine(dir, "calrelio.json") },
                 new[] { sd.LocalAppDataTempPath, sd.ProfileUserPath, sd.DesktopUserPath, sd.LocalAppDataPath, sd.UserSid, sd.GameStoreUrl, sd.CalrelioJsonFilePath });
+            Assert.StartsWith("http://localhost:8901/api371/getAppJson/en/", sd.GameJsonUrl);
             Assert.Equal(2, sd.RetryCount);
         }
 
@@ -87,7 +88,12 @@ namespace Tests
         public void D8_NoNetworkAsksRetryOrCancel_CancelEndsTheProgram_RetryGoesOnToTheGameSettings()
         {
             var runner = Create<Runner>(Domain("offline", ("CommonApp", "false"), ("PingServers", "no-such-host.invalid")));
-            Assert.Equal("No network connection", runner.Main(new string[0], null, DialogResult.Cancel));
+            using (var mutex = new Mutex(false, @"Global\DD508370-31EB-4AC3-BE0D-58FBCBCD7BF9"))
+            {
+                Assert.Equal("No network connection", runner.Main(new string[0], null, DialogResult.Cancel));
+                Assert.True(mutex.WaitOne(0), "the cancelled copy released the single-copy mutex");
+                mutex.ReleaseMutex();
+            }
             Assert.False(File.Exists(Path.Combine(dir, "ElranexGame", "calrelio.json")));
 
             // The machine answers no ping (PingServers is 127.0.0.1) until the dialog is up; then Retry.

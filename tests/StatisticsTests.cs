@@ -115,11 +115,22 @@ namespace Tests
             manager.Activate();
             Thread.Sleep(50);
             manager.Stop();
+
+            // An idle gap under its threshold: the two active intervals are sent as one at Stop.
+            var merging = new UserActivityManager(stats, "com.example.merged", null, TimeSpan.FromHours(1));
+            merging.Activate();
+            Thread.Sleep(100);
+            merging.Idle();
+            Thread.Sleep(20);
+            merging.Activate();
+            Thread.Sleep(50);
+            merging.Stop();
             stats.Stop(8000);
 
             var activities = Posted("/stats/activity");
-            Assert.Equal(new[] { "active", "active", "idle" }, activities.Select(a => (string)a["Type"]));
+            Assert.Equal(new[] { "active", "active", "idle", "active" }, activities.Select(a => (string)a["Type"]));
             Assert.All(activities, a => Assert.True((DateTime)a["StartDate"] < (DateTime)a["StopDate"]));
+            Assert.True(((DateTime)activities[3]["StopDate"] - (DateTime)activities[3]["StartDate"]).TotalMilliseconds >= 160);
         }
     }
 }

@@ -103,6 +103,7 @@ namespace Downloader
         private WaitHandle[] mutexes;
         private WaitHandle[] fileInfoReceivedMutexes;
         private bool downloadStarted;
+        private int downloadCompletedRaised;
         public long TotalBytes { get; private set; }
         public long DownloadedBytes { get; private set; }
         public long ElapsedMs { get; private set; }
@@ -183,6 +184,7 @@ namespace Downloader
         public void AddFileToDownload(string uri, string file, DownloadType type, bool isOptional, Status statusBegin,
                                       Status statusEnd)
         {
+            var queued = false;
             try
             {
                 // The process-begin action is logged only once, on the first file queued.
@@ -204,6 +206,7 @@ namespace Downloader
                                               Mutex = new ManualResetEvent(false),
                                               DownloadType = type, IsOptional = isOptional
                                           });
+                queued = true;
 
                 stats.ActionLog(statusBegin, null);
                 // The segment count 4 is passed to the downloader as is. The entry must be in the
@@ -216,6 +219,9 @@ namespace Downloader
             {
                 log.Error("Can't add file to download", e);
                 stats.SendException(e);
+                // A queued file that couldn't be started ends as failed, so waiting for it doesn't hang.
+                if (queued)
+                    Downloader_DownloadCompleted(downloader, new DownloadCompletedEventArgs {Result = new DownloadResult {FileUrl = uri, FilePath = file, Exception = e}});
             }
         }
 
@@ -303,18 +309,23 @@ namespace Downloader
                     fileInfoReceivedMutexes = downloads.Values.Select(x => (WaitHandle)x.FileInfoReceivedMutex).ToArray();
                 }
 
-                // With nothing queued, no downloader event ever fires, so completion is raised
-                // here on a background thread. Callers still receive DownloadCompleted after
-                // StartDownloadAsync returns.
-                if (mutexes.Length == 0)
+                // With nothing queued, or every queued file done before the snapshot, no downloader
+                // event raises completion, so it is raised here on a background thread. Callers
+                // still receive DownloadCompleted after StartDownloadAsync returns.
+                if (mutexes.Length == 0 || WaitHandle.WaitAll(mutexes, 0))
                 {
                     new Thread(() =>
                                    {
-                                       DownloadCompleted?.Invoke(this,
-                                                                 new DownloadManagerCompletedEventArgs
-                                                                         {
-                                                                             Results = new List<DownloadResult>()
-                                                                         });
+                                       List<DownloadResult> results;
+                                       lock (downloads)
+                                           results = downloads.Values.Select(x => x.DownloadResult).ToList();
+
+                                       if (Interlocked.Exchange(ref downloadCompletedRaised, 1) == 0)
+                                           DownloadCompleted?.Invoke(this,
+                                                                     new DownloadManagerCompletedEventArgs
+                                                                             {
+                                                                                 Results = results
+                                                                             });
                                    }) {IsBackground = true}.Start();
                 }
             }
@@ -410,15 +421,18 @@ namespace Downloader
                 }
 
                 stats.ActionLog(d.DownloadCompleteStatus, null);
-                d.Mutex.Set();
-
                 DownloadFileCompleted?.Invoke(this, new DownloadManagerDownloadFileCompletedEventArgs
                                      {
                                          DownloadInfo = d
                                      });
 
-                // If all mutexes are set, raise download finish events
-                if (mutexes != null && WaitHandle.WaitAll(mutexes, 0))
+                // Set after the file's event, so a caller that waits on the handle finds its handlers done.
+                d.Mutex.Set();
+
+                // If all mutexes are set, raise download finish events, once: the last two files can
+                // finish together on two threads.
+                if (mutexes != null && WaitHandle.WaitAll(mutexes, 0) &&
+                    Interlocked.Exchange(ref downloadCompletedRaised, 1) == 0)
                 {
                     List<DownloadResult> results;
                     lock (downloads)

@@ -137,7 +137,8 @@ namespace Downloader
         stats.ActionLog(Status.GeneralError);
         stats.SendException(exceptionObject);
         SilentMessageBox.Instance.ShowError(log, $"Exception: {exceptionObject?.Message}. At: {exceptionObject?.StackTrace}.");
-        mutex?.ReleaseMutex();
+        // Only the thread that owns the mutex can release it; on any other thread it is left to the process's exit.
+        try { mutex?.ReleaseMutex(); } catch (ApplicationException) { }
       });
       ProgressDispatcher.Instance.ErrorReportsCollecting += (s, e) => ArtifactsCollector.CollectArtifacts(stats, platformUtility, startupData.InstallPath, startupData.ProfileUserPath);
       log.Info("Entering into global mutex");
@@ -244,6 +245,7 @@ namespace Downloader
                       MessageBoxButtons.RetryCancel, MessageBoxIcon.Exclamation) == DialogResult.Cancel)
               {
                 log.Info("No network connection. User has closed Downloader.");
+                mutex.ReleaseMutex();
                 return;
               }
             }
@@ -251,9 +253,7 @@ namespace Downloader
 
           if (!string.IsNullOrEmpty(startupData.GameJsonUrl))
           {
-            // CommonAppData is dereferenced here without a null check, so this path assumes it was
-            // supplied whenever GameJsonUrl is set.
-            applicationData = GetApplicationData(startupData.CommonAppData.AppId, startupData.IsCommonApp, 
+            applicationData = GetApplicationData(startupData.CommonAppData?.AppId, startupData.IsCommonApp, 
                 startupData.RetryCount, startupData.LocalAppDataPath, startupData.DefaultUrl);
             if (applicationData == null)
             {

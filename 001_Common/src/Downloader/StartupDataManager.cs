@@ -285,6 +285,9 @@ namespace Downloader
                                 {
                                     log.Info("Game Store Url: " + v);
                                     startupData.GameStoreUrl = v;
+                                    // The game's JSON comes from the store given here too.
+                                    if (!string.IsNullOrEmpty(startupData.GameJsonUrl))
+                                        startupData.GameJsonUrl = new Uri(new Uri(v), new Uri(startupData.GameJsonUrl).PathAndQuery).ToString();
                                 })
                             .Add("tosa", "Terms of Service accepted", v =>
                                 {

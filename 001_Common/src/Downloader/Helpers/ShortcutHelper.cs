@@ -66,10 +66,9 @@ namespace Downloader.Helpers
             : ".ico";
           var iconName = applicationData.Application.Id + ".icon" + iconExt;
           var iconPath = Path.Combine(StartupDataManager.GetLocalAppDataWithGameNamePath(startupData), iconName);
-          // The default icon is written only when no icon URL exists; OpenOrCreate does not
-          // truncate, so a longer existing file keeps its trailing bytes.
+          // The default icon is written only when no icon URL exists, over any earlier file.
           if (string.IsNullOrEmpty(applicationData.Application.IconUrl)) {
-            using(var stream = new FileStream(iconPath, FileMode.OpenOrCreate)) {
+            using(var stream = new FileStream(iconPath, FileMode.Create)) {
               defaultIcon.Save(stream);
             }
           }

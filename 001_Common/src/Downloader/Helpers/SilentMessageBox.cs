@@ -42,12 +42,18 @@ namespace Downloader.Helpers
       CustomMessageBox messageBox = new CustomMessageBox(text, caption, new KeyValuePair<string, DialogResult>("OK", DialogResult.OK), null, CustomMessageBox.Sound.Hand);
       var ownerControl = owner as Control;
       if (ownerControl == null) {
-        return messageBox.ShowDialog() == DialogResult.OK;
+        using (messageBox) {
+          return messageBox.ShowDialog() == DialogResult.OK;
+        }
       }
 
       // When the owner's handle is not yet created, SafeInvoke returns default(bool), which is
       // false, and no dialog is shown.
-      return ownerControl.SafeInvoke(() => messageBox.ShowDialog(owner) == DialogResult.OK);
+      return ownerControl.SafeInvoke(() => {
+        using (messageBox) {
+          return messageBox.ShowDialog(owner) == DialogResult.OK;
+        }
+      });
     }
   }
 }

@@ -57,7 +57,7 @@ namespace Common.Extensions
 
             if (radius <= 0f)
             {
-                g.FillRectangle(brush, bounds);
+                g.FillRectangle(brush, new RectangleF(bounds.X, bounds.Y, percent * bounds.Width, bounds.Height));
                 return;
             }
 

@@ -236,16 +236,14 @@ namespace Common.Managers
             }
 
             var uninstallData = uninstallDataManager.Read();
-            // This presence check ignores case, but the lookup below and the removal filter
-            // compare case-sensitively. An entry differing only in case is therefore found here
-            // but neither deleted nor removed.
+            // The presence check, the lookup below and the removal filter all ignore case.
             if (uninstallData.Shortcuts.All(x => !string.Equals(x?.AppId, appId, StringComparison.OrdinalIgnoreCase)))
             {
                 log.Warn("Uninstall Data doesn't exists for appId='" + appId + "'.");
                 return;
             }
 
-            var shortcutPath = uninstallData.Shortcuts.FirstOrDefault(val => val.AppId == appId)?.FilePath;
+            var shortcutPath = uninstallData.Shortcuts.FirstOrDefault(val => string.Equals(val.AppId, appId, StringComparison.OrdinalIgnoreCase))?.FilePath;
 
             try
             {
@@ -275,7 +273,7 @@ namespace Common.Managers
             log.Info("Delete shortcut: '" + shortcutPath + "' for '" + appId + "'");
             // The record is removed even if the file delete above failed, because that error is
             // caught.
-            uninstallData.Shortcuts = uninstallData.Shortcuts.Where(val => val.AppId != appId).ToList();
+            uninstallData.Shortcuts = uninstallData.Shortcuts.Where(val => !string.Equals(val.AppId, appId, StringComparison.OrdinalIgnoreCase)).ToList();
             uninstallDataManager.Write(uninstallData);
         }
 
@@ -480,8 +478,8 @@ namespace Common.Managers
 
         /// <summary>
         /// Returns true without writing when the input already loads as an icon. Otherwise
-        /// convertFunc writes outputIconPath and its result is returned. Any failure during
-        /// conversion returns false.
+        /// convertFunc's output is written to outputIconPath when it succeeds, and its result is
+        /// returned. Any failure during conversion returns false and leaves outputIconPath as it was.
         /// </summary>
         internal bool PrepareIconBeforeUse(string inputIconPath, string outputIconPath, Func<Stream, Stream, bool> convertFunc)
         {
@@ -501,13 +499,16 @@ namespace Common.Managers
                     log.Warn("The file '" + inputIconPath + "' isn't an icon format file.");
                     log.Info("Trying to convert the file '" + inputIconPath + "' to icon format.");
                     bool isOk;
-                    // The input is fully read into memory before the output is opened with
-                    // FileMode.Create. This order matters when both paths are the same, because
-                    // Create truncates the file.
+                    // The input is fully read into memory and converted in memory; the output is
+                    // opened with FileMode.Create only after a successful conversion. This order
+                    // matters when both paths are the same, because Create truncates the file.
                     using (var inputFile = new MemoryStream(fileSystemManager.FileReadAllBytes(inputIconPath)))
-                    using (var outputFile = fileSystemManager.FileOpen(outputIconPath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+                    using (var convertedFile = new MemoryStream())
                     {
-                        isOk = convertFunc(inputFile, outputFile);
+                        isOk = convertFunc(inputFile, convertedFile);
+                        if (isOk)
+                            using (var outputFile = fileSystemManager.FileOpen(outputIconPath, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
+                                convertedFile.WriteTo(outputFile);
                     }
 
                     if (isOk)

@@ -206,29 +206,34 @@ namespace Common.Managers
         {
             if (string.IsNullOrEmpty(appId)) throw new ArgumentException("Cannot be null or whitespace.", nameof(appId));
 
-            var uninstallData = Read();
-            uninstallData = NormalizeUninstallData(uninstallData);
-
-            // AppId matching ignores case, and only the first match is updated.
-            var shortcut = uninstallData.Shortcuts.FirstOrDefault(s => string.Equals(s.AppId, appId, StringComparison.OrdinalIgnoreCase));
-            if (shortcut == null)
+            // The read, the change and the write hold the lock together, so no other change
+            // lands between them and is lost.
+            lock (syncRoot)
             {
-                uninstallData.Shortcuts.Add(new Shortcut()
+                var uninstallData = Read();
+                uninstallData = NormalizeUninstallData(uninstallData);
+
+                // AppId matching ignores case, and only the first match is updated.
+                var shortcut = uninstallData.Shortcuts.FirstOrDefault(s => string.Equals(s.AppId, appId, StringComparison.OrdinalIgnoreCase));
+                if (shortcut == null)
                 {
-                    AppId = appId,
-                    FilePath = desktopShortcutPath,
-                    Type = UninstallShortcutType.Application,
-                    State = state
-                });
-            }
-            else
-            {
-                // An existing entry keeps its Type, even if it was recorded as Directory.
-                shortcut.FilePath = desktopShortcutPath;
-                shortcut.State = state;
-            }
+                    uninstallData.Shortcuts.Add(new Shortcut()
+                    {
+                        AppId = appId,
+                        FilePath = desktopShortcutPath,
+                        Type = UninstallShortcutType.Application,
+                        State = state
+                    });
+                }
+                else
+                {
+                    // An existing entry keeps its Type, even if it was recorded as Directory.
+                    shortcut.FilePath = desktopShortcutPath;
+                    shortcut.State = state;
+                }
 
-            return Write(uninstallData);
+                return Write(uninstallData);
+            }
         }
 
         // Changes uninstall data states of each existing placed shortcut from appStates dictionary.
@@ -239,23 +244,26 @@ namespace Common.Managers
             // An empty dictionary returns without touching the file.
             if (appStates.Count == 0) return;
 
-            var uninstallData = Read();
-
-            //Geting placed and existing shortcuts among all recorded shortcuts.
-            var shortcuts = uninstallData.Shortcuts
-                .Where( s => s.Type == UninstallShortcutType.Application
-                             && appStates.Keys.Contains(s.AppId) 
-                             && s.State != appStates[s.AppId]);
-            //Updating states.
-            if (shortcuts.Any())
+            lock (syncRoot)
             {
-                foreach (var shortcut in shortcuts)
-                {
-                    shortcut.State = appStates[shortcut.AppId];
-                }
+                var uninstallData = Read();
 
-                // Writes only when at least one state actually changed.
-                Write(uninstallData);
+                //Geting placed and existing shortcuts among all recorded shortcuts.
+                var shortcuts = uninstallData.Shortcuts
+                    .Where( s => s.Type == UninstallShortcutType.Application
+                                 && appStates.Keys.Contains(s.AppId) 
+                                 && s.State != appStates[s.AppId]);
+                //Updating states.
+                if (shortcuts.Any())
+                {
+                    foreach (var shortcut in shortcuts)
+                    {
+                        shortcut.State = appStates[shortcut.AppId];
+                    }
+
+                    // Writes only when at least one state actually changed.
+                    Write(uninstallData);
+                }
             }
         }
 

@@ -63,10 +63,9 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get mode of remote Downloader. Possibly Downloader is not running.", e);
-                // Clearing the channel makes every later call fail the connection check with
-                // ApplicationException, and also stops Disconnect from unregistering the
-                // still-registered channel.
-                channel = null;
+                // Clearing the remote object makes every later call fail the connection check
+                // with ApplicationException; Disconnect still unregisters the channel.
+                remoteDownloader = null;
                 return false;
             }
         }
@@ -84,7 +83,7 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get PID of remote Downloader. Possibly Downloader is not running.", e);
-                channel = null;
+                remoteDownloader = null;
                 // Rethrows the original remoting exception after logging, so callers see both the
                 // log entry and the failure.
                 throw;
@@ -104,7 +103,7 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get progress from remote Downloader. Possibly Downloader is not running.", e);
-                channel = null;
+                remoteDownloader = null;
                 throw;
             }
         }
@@ -122,7 +121,7 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get status from remote Downloader. Possibly Downloader is not running.", e);
-                channel = null;
+                remoteDownloader = null;
                 throw;
             }
         }
@@ -140,7 +139,7 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get status text from remote Downloader. Possibly Downloader is not running.", e);
-                channel = null;
+                remoteDownloader = null;
                 throw;
             }
         }
@@ -158,7 +157,7 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get download speed from remote Downloader. Possibly Downloader is not running.", e);
-                channel = null;
+                remoteDownloader = null;
                 throw;
             }
         }
@@ -176,7 +175,7 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get time remaining from remote Downloader. Possibly Downloader is not running.", e);
-                channel = null;
+                remoteDownloader = null;
                 throw;
             }
         }
@@ -194,7 +193,7 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get application Data from remote Downloader. Possibly Downloader is not running.", e);
-                channel = null;
+                remoteDownloader = null;
                 throw;
             }
         }
@@ -212,7 +211,7 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
             catch (Exception e)
             {
                 log.Error("Can't get Calrelio Data from remote Downloader. Possibly Downloader is not running.", e);
-                channel = null;
+                remoteDownloader = null;
                 throw;
             }
         }
@@ -238,8 +237,8 @@ namespace Downloader.CommonProgressing.RemoteDownloaderInfo
         }
 
         /// <summary>
-        /// Both fields must be set; a missing channel means never connected or a previous remote
-        /// call failed.
+        /// Both fields must be set; a missing channel means never connected, a missing remote
+        /// object a failed connect or a previous remote call failed.
         /// </summary>
         private bool IsConnectionToRemoteDownloaderEstablished()
         {

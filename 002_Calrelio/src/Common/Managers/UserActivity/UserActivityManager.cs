@@ -72,6 +72,11 @@ namespace Common.Managers.UserActivity
         private TimeSpan watchIdleTimeout;
 
         /// <summary>
+        /// The timer's callback runs on a pool thread: the states and the timer change under this lock.
+        /// </summary>
+        private readonly object syncRoot = new object();
+
+        /// <summary>
         /// Constructs UserActivityManager.
         /// </summary>
         public UserActivityManager(IStatistics statistics, 
@@ -124,9 +129,12 @@ namespace Common.Managers.UserActivity
         {
             // SwitchActivity returns true only when idle was running. So the timer is re-armed on
             // leaving idle, while during activity the callback reschedules itself.
-            if (this.SwitchActivity(this.active) && this.watchIdleTimer != null)
+            lock (this.syncRoot)
             {
-                this.watchIdleTimer.Change(this.watchIdleTimeout, Timeout.InfiniteTimeSpan);
+                if (this.SwitchActivity(this.active) && this.watchIdleTimer != null)
+                {
+                    this.watchIdleTimer.Change(this.watchIdleTimeout, Timeout.InfiniteTimeSpan);
+                }
             }
         }
 
@@ -135,7 +143,10 @@ namespace Common.Managers.UserActivity
         /// </summary>
         public void Idle()
         {
-            this.SwitchActivity(this.idle);
+            lock (this.syncRoot)
+            {
+                this.SwitchActivity(this.idle);
+            }
         }
 
         /// <summary>
@@ -145,12 +156,15 @@ namespace Common.Managers.UserActivity
         {
             log.Debug("Stopping the UserActivityManager");
 
-            // No new active state
-            this.SwitchActivity(null);
+            lock (this.syncRoot)
+            {
+                // No new active state
+                this.SwitchActivity(null);
 
-            // The timer is disposed after the final send.
-            this.watchIdleTimer?.Dispose();
-            this.watchIdleTimer = null;
+                // The timer is disposed after the final send.
+                this.watchIdleTimer?.Dispose();
+                this.watchIdleTimer = null;
+            }
 
             log.Debug("The UserActivityManager was stopped");
         }
@@ -169,32 +183,42 @@ namespace Common.Managers.UserActivity
                 throw new ArgumentOutOfRangeException(nameof(idleTimeout), "The value of timeout is negative or zero or is greater than Int32.MaxValue milliseconds.");
             }
 
-            if (this.watchIdleTimer != null)
-                return false;
+            lock (this.syncRoot)
+            {
+                if (this.watchIdleTimer != null)
+                    return false;
 
-            // One-shot timer with an infinite period. The callback re-arms it itself.
-            this.watchIdleTimer = new Timer(new TimerCallback(WatchIdleCallback), null, idleTimeout, Timeout.InfiniteTimeSpan);
-            this.watchIdleTimeout = idleTimeout;
-            return true;
+                // One-shot timer with an infinite period. The callback re-arms it itself.
+                this.watchIdleTimer = new Timer(new TimerCallback(WatchIdleCallback), null, idleTimeout, Timeout.InfiniteTimeSpan);
+                this.watchIdleTimeout = idleTimeout;
+                return true;
+            }
 
             void WatchIdleCallback(object _)
             {
-                // The active state's lastTime is refreshed on every Activate call, so this
-                // measures the time since the last Activate, or since construction if there was
-                // none.
-                var elapsed = this.active.GetElapsedFromLastTime();
-                if (elapsed >= idleTimeout) // when the user is idle
+                lock (this.syncRoot)
                 {
-                    if (!this.idle.IsRunning) // if the idle state is not switched
+                    // A callback already due when Stop ran finds the watch over.
+                    if (this.watchIdleTimer == null)
+                        return;
+
+                    // The active state's lastTime is refreshed on every Activate call, so this
+                    // measures the time since the last Activate, or since construction if there was
+                    // none.
+                    var elapsed = this.active.GetElapsedFromLastTime();
+                    if (elapsed >= idleTimeout) // when the user is idle
                     {
-                        this.SwitchActivity(this.idle, true);
+                        if (!this.idle.IsRunning) // if the idle state is not switched
+                        {
+                            this.SwitchActivity(this.idle, true);
+                        }
                     }
-                }
-                else
-                {
-                    // Fires again when the rest of the timeout is used up, e.g. a 60 s timeout
-                    // with 45 s elapsed re-arms for 15 s.
-                    this.watchIdleTimer.Change(idleTimeout - elapsed, Timeout.InfiniteTimeSpan);
+                    else
+                    {
+                        // Fires again when the rest of the timeout is used up, e.g. a 60 s timeout
+                        // with 45 s elapsed re-arms for 15 s.
+                        this.watchIdleTimer.Change(idleTimeout - elapsed, Timeout.InfiniteTimeSpan);
+                    }
                 }
             };
         }
@@ -226,9 +250,13 @@ namespace Common.Managers.UserActivity
         {
             if (to == null)
             {
-                // Closes both states and sends whatever each one holds.
+                // Closes both states, merges a pending interval and sends whatever each one holds.
                 this.active.SwitchTo(null);
                 this.idle.SwitchTo(null);
+                if (this.active.HasPendingMerge)
+                    this.active.MergeLastIntervals();
+                if (this.idle.HasPendingMerge)
+                    this.idle.MergeLastIntervals();
 
                 this.SendActivity(this.active);
                 this.SendActivity(this.idle);
@@ -237,8 +265,11 @@ namespace Common.Managers.UserActivity
 
             if (byTimer)
             {
-                // Forced transition to idle. We don't need merge, because idle is already fixed.
+                // Forced transition to idle. Idle needs no merge, because it is already fixed;
+                // active merges a pending interval before it is reported.
                 this.active.SwitchTo(this.idle);
+                if (this.active.HasPendingMerge)
+                    this.active.MergeLastIntervals();
                 this.SendActivity(this.active); // Report active, because active state is fixed
                 return true;
             }

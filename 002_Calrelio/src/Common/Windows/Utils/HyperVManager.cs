@@ -280,9 +280,10 @@ namespace Common.Windows.Utils
                                 localUserHyperVGroupManager.AddUserToGroup();
 
             log.Debug(string.Format("Hyper-V features enabled. Pending reboot: '{0}'", pendingReboot));
-            OnRebootRequest(new RebootRequestEventArgs(pendingReboot));
             if (pendingReboot)
                 RebootPendingSignAction(SignAction.Raise);
+
+            OnRebootRequest(new RebootRequestEventArgs(pendingReboot));
 
             return pendingReboot;
         }

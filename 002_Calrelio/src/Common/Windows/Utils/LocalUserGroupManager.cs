@@ -133,11 +133,11 @@ namespace Common.Windows.Utils
 
         protected virtual void OnInternalInitCompleted()
         {
-            // The signal is set before the event, so handlers that call back into this class do
-            // not wait on it.
-            internalInitCompleteSignal?.Set();
             try
             {
+                // The signal is set before the event, so handlers that call back into this class
+                // do not wait on it. Dispose may close it meanwhile: that error is logged too.
+                internalInitCompleteSignal?.Set();
                 InternalInitCompleted?.Invoke(this, EventArgs.Empty);
             }
             catch (Exception ex)

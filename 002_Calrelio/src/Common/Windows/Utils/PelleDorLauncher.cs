@@ -108,8 +108,8 @@ namespace Common.Windows.Utils
                     // Both commands share one --api-url and one --source. The calrelio values
                     // take precedence, and a null calrelio value falls back to the recommended
                     // one.
-                    string apiUrl = CalrelioShortcutArgs?.ApiUrl ?? RecommendedShortcutsArgs.ApiUrl;
-                    string source = CalrelioShortcutArgs?.Source ?? RecommendedShortcutsArgs.Source;
+                    string apiUrl = CalrelioShortcutArgs?.ApiUrl ?? RecommendedShortcutsArgs?.ApiUrl;
+                    string source = CalrelioShortcutArgs?.Source ?? RecommendedShortcutsArgs?.Source;
                     /* Add calrelio / recommended commands */
                     launchArgs +=
                         (CalrelioShortcutArgs != null ? $" --create-calrelio-shortcut" : string.Empty) +
