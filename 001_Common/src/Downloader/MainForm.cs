@@ -167,8 +167,10 @@ namespace Downloader
         {
             if (isUserCloseApplication && !isViewOnly && ProgressStatus != ProgressStatus.Done)
             {
-                var answer = new CustomMessageBox("Do you really want to cancel the installation?", Text, new KeyValuePair<string, DialogResult>("Yes", DialogResult.Yes),
-                    new KeyValuePair<string, DialogResult>("No", DialogResult.No), CustomMessageBox.Sound.Question).ShowDialog(this);
+                DialogResult answer;
+                using (var messageBox = new CustomMessageBox("Do you really want to cancel the installation?", Text, new KeyValuePair<string, DialogResult>("Yes", DialogResult.Yes),
+                    new KeyValuePair<string, DialogResult>("No", DialogResult.No), CustomMessageBox.Sound.Question))
+                    answer = messageBox.ShowDialog(this);
                 if (answer != DialogResult.Yes)
                 {
                     e.Cancel = true;

@@ -195,6 +195,9 @@ namespace Common.Windows.Utils
                     {
                         // Runs in finally, so waiters are released even when init throws.
                         OnInternalInitCompleted();
+                        // A manager disposed during the lookup releases what the lookup found.
+                        if (internalInitCompleteSignal == null)
+                            Dispose();
                     }
                 });
             }
