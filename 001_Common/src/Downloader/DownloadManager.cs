@@ -314,19 +314,7 @@ namespace Downloader
                 // still receive DownloadCompleted after StartDownloadAsync returns.
                 if (mutexes.Length == 0 || WaitHandle.WaitAll(mutexes, 0))
                 {
-                    new Thread(() =>
-                                   {
-                                       List<DownloadResult> results;
-                                       lock (downloads)
-                                           results = downloads.Values.Select(x => x.DownloadResult).ToList();
-
-                                       if (Interlocked.Exchange(ref downloadCompletedRaised, 1) == 0)
-                                           DownloadCompleted?.Invoke(this,
-                                                                     new DownloadManagerCompletedEventArgs
-                                                                             {
-                                                                                 Results = results
-                                                                             });
-                                   }) {IsBackground = true}.Start();
+                    new Thread(RaiseDownloadCompleted) {IsBackground = true}.Start();
                 }
             }
             catch (Exception e)
@@ -429,17 +417,10 @@ namespace Downloader
                 // Set after the file's event, so a caller that waits on the handle finds its handlers done.
                 d.Mutex.Set();
 
-                // If all mutexes are set, raise download finish events, once: the last two files can
-                // finish together on two threads.
-                if (mutexes != null && WaitHandle.WaitAll(mutexes, 0) &&
-                    Interlocked.Exchange(ref downloadCompletedRaised, 1) == 0)
+                // If all mutexes are set, raise download finish events
+                if (mutexes != null && WaitHandle.WaitAll(mutexes, 0))
                 {
-                    List<DownloadResult> results;
-                    lock (downloads)
-                        results = downloads.Values.Select(x => x.DownloadResult).ToList();
-
-                    DownloadCompleted?.Invoke(this,
-                                              new DownloadManagerCompletedEventArgs {Results = results});
+                    RaiseDownloadCompleted();
                 }
             }
             catch (Exception ex)
@@ -447,6 +428,23 @@ namespace Downloader
                 log.Error("Error during download completed", ex);
                 stats.SendException(ex);
             }
+        }
+
+        /// <summary>
+        /// Raises DownloadCompleted with every file's result, once: the last two files can finish together on
+        /// two threads, and the start's own check can see them done too.
+        /// </summary>
+        private void RaiseDownloadCompleted()
+        {
+            if (Interlocked.Exchange(ref downloadCompletedRaised, 1) != 0)
+                return;
+
+            List<DownloadResult> results;
+            lock (downloads)
+                results = downloads.Values.Select(x => x.DownloadResult).ToList();
+
+            DownloadCompleted?.Invoke(this,
+                                      new DownloadManagerCompletedEventArgs {Results = results});
         }
     }
 }
