@@ -1,7 +1,7 @@
 #region
 
 using System.Collections.Generic;
-using DataAnnotationsProvider = ServiceStack.DataAnnotations;
+using ServiceStack.DataAnnotations;
 
 #endregion
 
@@ -21,10 +21,10 @@ namespace Calrelio.ServiceModel.Types.Admin
         /// <summary>
         /// Name is required to tell grid settings apart.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string Name { get; set; }
 
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual Dictionary<string, GridResolutionSettings> Resolutions { get; set; }
     }
 }

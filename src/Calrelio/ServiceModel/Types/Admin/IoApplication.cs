@@ -2,7 +2,7 @@
 
 using System;
 using System.Collections.Generic;
-using DataAnnotationsProvider = ServiceStack.DataAnnotations;
+using ServiceStack.DataAnnotations;
 
 #endregion
 
@@ -22,16 +22,16 @@ namespace Calrelio.ServiceModel.Types.Admin
         /// <summary>
         /// Ties the app to its localizations through IoApplicationLocalization.IoApplicationId.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string Id { get; set; }
 
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string CategoryId { get; set; }
 
         /// <summary>
         /// Required alongside CategoryId; the two are meant to name the same category.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual Category Category { get; set; }
 
         public virtual decimal Rating { get; set; }
@@ -42,7 +42,7 @@ namespace Calrelio.ServiceModel.Types.Admin
 
         public virtual DateTime UpdatedAt { get; set; }
 
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual List<IoApplicationLocalization> Localizations { get; set; }
     }
 }

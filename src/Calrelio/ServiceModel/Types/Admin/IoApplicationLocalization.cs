@@ -1,7 +1,7 @@
 #region
 
 using System.Collections.Generic;
-using DataAnnotationsProvider = ServiceStack.DataAnnotations;
+using ServiceStack.DataAnnotations;
 
 #endregion
 
@@ -24,13 +24,13 @@ namespace Calrelio.ServiceModel.Types.Admin
         /// <summary>
         /// Must match the Id of the owning IoApplication.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string IoApplicationId { get; set; }
 
         /// <summary>
         /// With IoApplicationId, this picks out one localization per language.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string Language { get; set; }
 
         public virtual string Title { get; set; }
@@ -39,19 +39,19 @@ namespace Calrelio.ServiceModel.Types.Admin
 
         public virtual string Description { get; set; }
 
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string ApplicationUrl { get; set; }
 
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string SourceUrl { get; set; }
 
         /// <summary>
         /// Required only asks for a list; an empty list is allowed.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual List<string> Screenshots { get; set; }
 
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual List<string> Videos { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 #region
 
 using System.Collections.Generic;
-using DataAnnotationsProvider = ServiceStack.DataAnnotations;
+using ServiceStack.DataAnnotations;
 
 #endregion
 
@@ -23,7 +23,7 @@ namespace Calrelio.ServiceModel.Types.Admin
         /// <summary>
         /// Each entry's IoApplicationSourceId should equal this Id.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual List<IoApplicationSourceUrl> Urls { get; set; }
     }
 }

@@ -1,7 +1,7 @@
 #region
 
 using System.Collections.Generic;
-using DataAnnotationsProvider = ServiceStack.DataAnnotations;
+using ServiceStack.DataAnnotations;
 
 #endregion
 

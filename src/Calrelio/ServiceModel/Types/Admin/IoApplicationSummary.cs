@@ -2,7 +2,7 @@
 
 using System;
 using ServiceStack;
-using DataAnnotationsProvider = ServiceStack.DataAnnotations;
+using ServiceStack.DataAnnotations;
 
 #endregion
 
@@ -13,13 +13,13 @@ namespace Calrelio.ServiceModel.Types.Admin
     /// </summary>
     public class IoApplicationSummary
     {
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string Id { get; set; }
 
         /// <summary>
         /// Id and Language together pick the localization shown here.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string Language { get; set; }
 
         public virtual string ApplicationUrl { get; set; }

@@ -1,6 +1,6 @@
 namespace Calrelio.ServiceModel.Types.Admin {
     using System;
-    using DataAnnotationsProvider = ServiceStack.DataAnnotations;
+    using ServiceStack.DataAnnotations;
 
     #region
 
@@ -15,13 +15,13 @@ namespace Calrelio.ServiceModel.Types.Admin {
         /// <summary>
         /// Username and both name parts are required.
         /// </summary>
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string Username { get; set; }
 
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string FirstName { get; set; }
 
-        [DataAnnotationsProvider.Required]
+        [Required]
         public virtual string LastName { get; set; }
 
         public virtual bool IsAdmin { get; set; }
