@@ -1,7 +1,7 @@
 namespace Calrelio.ServiceModel.Types.Ads
 {
   /// <summary>
-  /// Unit kind; each value matches one nested unit on AdUnit.
+  /// Unit kind; each of the first five values matches one nested unit on AdUnit.
   /// </summary>
   public enum AdUnitTypes
   {
