@@ -63,28 +63,27 @@ namespace Downloader
         /// </summary>
         private class DownloadInfoLock : DownloadInfo
         {
-            internal ManualResetEvent Mutex { get; set; }
-            internal ManualResetEvent FileInfoReceivedMutex { get; set; }
+            internal ManualResetEvent CompletedEvent { get; set; }
+            internal ManualResetEvent FileInfoReceivedEvent { get; set; }
         }
 
         public class DownloadManagerWaitHandle
         {
-            internal WaitHandle[] Mutexes { get; set; }
+            internal WaitHandle[] Events { get; set; }
 
-            public int NumberOfDownloads => Mutexes?.Length ?? 0;
+            public int NumberOfDownloads => Events?.Length ?? 0;
 
             public bool Wait()
             {
-                // A timeout of -1 means wait indefinitely.
-                return Wait(-1);
+                return Wait(Timeout.Infinite);
             }
 
             public bool Wait(int millisecondsTimeout)
             {
                 // A null or empty handle set counts as already complete. WaitAll on an empty array
                 // would throw.
-                return Mutexes == null || Mutexes.Length == 0 ||
-                       WaitHandle.WaitAll(Mutexes, millisecondsTimeout);
+                return Events == null || Events.Length == 0 ||
+                       WaitHandle.WaitAll(Events, millisecondsTimeout);
             }
         }
 
@@ -100,8 +99,8 @@ namespace Downloader
         private readonly string dotnetUrl;
         private readonly GidoraDownloader downloader = new GidoraDownloader(true);
         private readonly Dictionary<string, DownloadInfoLock> downloads = new Dictionary<string, DownloadInfoLock>();
-        private WaitHandle[] mutexes;
-        private WaitHandle[] fileInfoReceivedMutexes;
+        private WaitHandle[] completedEvents;
+        private WaitHandle[] fileInfoReceivedEvents;
         private bool downloadStarted;
         private int downloadCompletedRaised;
         public long TotalBytes { get; private set; }
@@ -163,10 +162,10 @@ namespace Downloader
                     return;
                 }
             }
-            catch (Exception exx)
+            catch (Exception ex)
             {
-                log.Warn($"Can't check if file exist or not {file}", exx);
-                stats.SendException(exx);
+                log.Warn($"Can't check if file exist or not {file}", ex);
+                stats.SendException(ex);
             }
 
             AddFileToDownload(uri, file, type, isOptional, statusBegin, statusEnd);
@@ -202,8 +201,8 @@ namespace Downloader
                                   new DownloadInfoLock
                                           {
                                               DownloadCompleteStatus = statusEnd,
-                                              FileInfoReceivedMutex = new ManualResetEvent(false),
-                                              Mutex = new ManualResetEvent(false),
+                                              FileInfoReceivedEvent = new ManualResetEvent(false),
+                                              CompletedEvent = new ManualResetEvent(false),
                                               DownloadType = type, IsOptional = isOptional
                                           });
                 queued = true;
@@ -227,9 +226,9 @@ namespace Downloader
 
         public void WaitDownloadComplete(DownloadManagerWaitHandle handle)
         {
-            if (handle?.Mutexes != null && handle.Mutexes.Length > 0)
+            if (handle?.Events != null && handle.Events.Length > 0)
             {
-                WaitHandle.WaitAll(handle.Mutexes);
+                WaitHandle.WaitAll(handle.Events);
             }
         }
 
@@ -254,7 +253,7 @@ namespace Downloader
                     // Sets a per-file event once the file's size is known. The array built below
                     // is stored but not exposed by this class.
                     lock (downloads)
-                        downloads[args.DownloadFileInfo.FileUrl].FileInfoReceivedMutex.Set();
+                        downloads[args.DownloadFileInfo.FileUrl].FileInfoReceivedEvent.Set();
                 };
 
                 if (!envData.SysInfo.HasDotNetFramework451)
@@ -305,14 +304,14 @@ namespace Downloader
                     // This snapshot fixes the set of downloads that completion waits for. Files
                     // added after this point are not counted, and completion can fire before they
                     // finish.
-                    mutexes = downloads.Values.Select(x => (WaitHandle)x.Mutex).ToArray();
-                    fileInfoReceivedMutexes = downloads.Values.Select(x => (WaitHandle)x.FileInfoReceivedMutex).ToArray();
+                    completedEvents = downloads.Values.Select(x => (WaitHandle)x.CompletedEvent).ToArray();
+                    fileInfoReceivedEvents = downloads.Values.Select(x => (WaitHandle)x.FileInfoReceivedEvent).ToArray();
                 }
 
                 // With nothing queued, or every queued file done before the snapshot, no downloader
                 // event raises completion, so it is raised here on a background thread. Callers
                 // still receive DownloadCompleted after StartDownloadAsync returns.
-                if (mutexes.Length == 0 || WaitHandle.WaitAll(mutexes, 0))
+                if (completedEvents.Length == 0 || WaitHandle.WaitAll(completedEvents, 0))
                 {
                     new Thread(RaiseDownloadCompleted) {IsBackground = true}.Start();
                 }
@@ -323,9 +322,9 @@ namespace Downloader
                 stats.SendException(e);
             }
 
-            // If an exception occurs before the arrays are built, mutexes may be null. The handle
+            // If an exception occurs before the arrays are built, the events may be null. The handle
             // then treats that as nothing to wait for, and Wait returns true.
-            return new DownloadManagerWaitHandle {Mutexes = mutexes};
+            return new DownloadManagerWaitHandle {Events = completedEvents};
         }
 
         private void Downloader_BandwidthMeasured(object sender, BandwidthEventArgs e)
@@ -415,10 +414,10 @@ namespace Downloader
                                      });
 
                 // Set after the file's event, so a caller that waits on the handle finds its handlers done.
-                d.Mutex.Set();
+                d.CompletedEvent.Set();
 
-                // If all mutexes are set, raise download finish events
-                if (mutexes != null && WaitHandle.WaitAll(mutexes, 0))
+                // If all completion events are set, raise download finish events
+                if (completedEvents != null && WaitHandle.WaitAll(completedEvents, 0))
                 {
                     RaiseDownloadCompleted();
                 }

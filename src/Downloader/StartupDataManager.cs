@@ -70,9 +70,9 @@ namespace Downloader
                     {
                         installedVersion = new Version(winApiMsiDataProvider.GetPropertyValue("VersionString"));
                     }
-                    catch (Exception exx)
+                    catch (Exception ex)
                     {
-                        log.Warn($"Get product version error", exx);
+                        log.Warn($"Get product version error", ex);
                         // An unreadable version becomes 0.0, so any MSI version compares as newer
                         // and an update is chosen.
                         installedVersion = new Version();
@@ -183,9 +183,9 @@ namespace Downloader
 
                 UpdateJsonPath(startupData);
             }
-            catch (Exception exx)
+            catch (Exception ex)
             {
-                log.Error("Wrong configuration in downloader.config", exx);
+                log.Error("Wrong configuration in downloader.config", ex);
             }
 
             return startupData;
@@ -222,9 +222,9 @@ namespace Downloader
                         null;
                 log.Info($"CalrelioJsonFilePath: {startupData.CalrelioJsonFilePath}");
             }
-            catch (Exception exx)
+            catch (Exception ex)
             {
-                log.Error("Wrong configuration in downloader.config", exx);
+                log.Error("Wrong configuration in downloader.config", ex);
             }
 
             return startupData;
@@ -313,9 +313,9 @@ namespace Downloader
 
                 return UpdateJsonPath(startupData);
             }
-            catch (Exception exx)
+            catch (Exception ex)
             {
-                log.Error("Can't get startup data", exx);
+                log.Error("Can't get startup data", ex);
             }
 
             return startupData;
