@@ -125,7 +125,7 @@ namespace Downloader
       Application.ThreadException += new ThreadExceptionEventHandler((sender, exceptionEventArgs) =>
       {
         MainForm.StopDownload();
-        log.Error((object) "Error in UIThreadException.", exceptionEventArgs.Exception);
+        log.Error("Error in UIThreadException.", exceptionEventArgs.Exception);
         stats.ActionLog(Status.GeneralError);
         stats.SendException(exceptionEventArgs.Exception);
       });
@@ -133,7 +133,7 @@ namespace Downloader
       AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler((sender, eventArgs) =>
       {
         Exception exceptionObject = eventArgs.ExceptionObject as Exception;
-        log.Error((object) "Current Domain unhandled exception.", exceptionObject);
+        log.Error("Current Domain unhandled exception.", exceptionObject);
         stats.ActionLog(Status.GeneralError);
         stats.SendException(exceptionObject);
         SilentMessageBox.Instance.ShowError(log, $"Exception: {exceptionObject?.Message}. At: {exceptionObject?.StackTrace}.");
@@ -143,8 +143,8 @@ namespace Downloader
       ProgressDispatcher.Instance.ErrorReportsCollecting += (s, e) => ArtifactsCollector.CollectArtifacts(stats, platformUtility, startupData.InstallPath, startupData.ProfileUserPath);
       log.Info("Entering into global mutex");
       // The named mutex lives in the Global namespace, so it is shared across all sessions on the
-      // machine; the name is the same literal as APPGUID.
-      using (mutex = new Mutex(false, string.Format("Global\\{0}", (object) "DD508370-31EB-4AC3-BE0D-58FBCBCD7BF9")))
+      // machine.
+      using (mutex = new Mutex(false, $"Global\\{APPGUID}"))
       {
         log.Info("Downloader entered into mutex block");
         if (string.IsNullOrEmpty(startupData.GameJsonUrl) && string.IsNullOrEmpty(startupData.CalrelioJsonUrl))
@@ -461,8 +461,7 @@ namespace Downloader
             new DownloadIconManager().DownloadIcon(sourceSettings.UninstallIconUrl, uninstallerIconPath);
             // Backslashes become forward slashes, so C:\a\b.ico is stored as C:/a/b.ico in the
             // JSON.
-            var iconFile = uninstallerIconPath.Replace("\\", "/");
-            calrelioData.UninstallIconUrl = iconFile;
+            calrelioData.UninstallIconUrl = uninstallerIconPath.Replace("\\", "/");
                         
             // This writes the static calreLioData rather than the calrelioData parameter. The
             // two are the same object only because Main passes the static field.
@@ -520,7 +519,7 @@ namespace Downloader
             // Clearing isUserCloseApplication before Close marks this as a programmatic close. The
             // loop keeps running until the remote process exits.
             form.isUserCloseApplication = false;
-            form?.Close();
+            form.Close();
           }
 
           var statusText = remoteProgressClient.GetStatusText();
@@ -606,14 +605,13 @@ namespace Downloader
                 return false;
             }
 
-            string virtType;
-            var checkVirtualization = platformUtility.CheckVirtualization(startupData.InstallPath, out virtType);
+            var isVirtualizationEnabled = platformUtility.CheckVirtualization(startupData.InstallPath, out _);
             // On a 32-bit OS the x86 MSI is always used. On a 64-bit OS the Android x64 build is
             // chosen only when virtualization is available and its URL is set; otherwise the
             // default URL is used.
             msiUrl = !envData.SysInfo.Is64BitOS
             ? startupData.UpdateData.DownloadUrlx86
-            : (checkVirtualization == true && !string.IsNullOrEmpty(startupData.UpdateData.DownloadUrlX64AndroidX64))
+            : (isVirtualizationEnabled == true && !string.IsNullOrEmpty(startupData.UpdateData.DownloadUrlX64AndroidX64))
               ? startupData.UpdateData.DownloadUrlX64AndroidX64
               : startupData.UpdateData.DownloadUrl;
 

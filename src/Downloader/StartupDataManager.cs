@@ -44,22 +44,22 @@ namespace Downloader
                 };
 
                 startupData.GameStoreUrl =
-                    ConfigurationManager.AppSettings[$"{nameof(startupData.GameStoreUrl)}"];
+                    ConfigurationManager.AppSettings[nameof(startupData.GameStoreUrl)];
                 log.Info($"GameStoreUrl: {startupData.GameStoreUrl}");
                 startupData.StatisticsUrl =
-                    ConfigurationManager.AppSettings[$"{nameof(startupData.StatisticsUrl)}"];
+                    ConfigurationManager.AppSettings[nameof(startupData.StatisticsUrl)];
                 log.Info($"{nameof(startupData.StatisticsUrl)}: {startupData.StatisticsUrl}");
                 startupData.InstallerUrl =
-                    ConfigurationManager.AppSettings[$"{nameof(startupData.InstallerUrl)}"];
+                    ConfigurationManager.AppSettings[nameof(startupData.InstallerUrl)];
                 log.Info($"{nameof(startupData.InstallerUrl)}: {startupData.InstallerUrl}");
 
                 ApkPlatform platform;
-                PlatformUtility pl = new PlatformUtility();
+                PlatformUtility platformUtility = new PlatformUtility();
 
                 startupData.UpdateData = MsiHelper.GetMsiUrl(startupData.InstallerUrl);
                 // x64 is chosen only when the machine supports it and the update data offers an
                 // x64 download URL.
-                var isPossibleToInstallAndroidX64 = pl.IsPossibleToInstallAndroidX64(startupData.InstallPath) &&
+                var isPossibleToInstallAndroidX64 = platformUtility.IsPossibleToInstallAndroidX64(startupData.InstallPath) &&
                                                     !String.IsNullOrEmpty(startupData.UpdateData.DownloadUrlX64AndroidX64);
                 log.Debug($"IsPossibleToInstallAndroidX64: {isPossibleToInstallAndroidX64}");
 
@@ -83,7 +83,7 @@ namespace Downloader
                     // chosen fresh. Otherwise the platform of the existing install is kept.
                     platform = startupData.UpdateData.Version > installedVersion
                                    ? (isPossibleToInstallAndroidX64 ? ApkPlatform.X64 : ApkPlatform.X32)
-                                   : pl.GetApkPlatform(startupData.InstallPath);
+                                   : platformUtility.GetApkPlatform(startupData.InstallPath);
                 }
                 else
                 {
@@ -112,7 +112,7 @@ namespace Downloader
                     log.Info($"GameJsonTemplateUrl: {startupData.GameJsonUrl}");
                 }
 
-                startupData.Hwid = pl.GetHwid(startupData.LocalAppDataPath);
+                startupData.Hwid = platformUtility.GetHwid(startupData.LocalAppDataPath);
 
                 startupData.CalrelioJsonUrl =
                     ConfigurationManager.AppSettings["CalreLioUrl"];
@@ -122,26 +122,26 @@ namespace Downloader
                     bool.Parse(ConfigurationManager.AppSettings["InstallCalrelio"]);
                 log.Info($"InstallCalrelio: {startupData.ShouldInstallCalrelio}");
 
-                startupData.DefaultUrl = ConfigurationManager.AppSettings[$"{nameof(startupData.DefaultUrl)}"] ??
+                startupData.DefaultUrl = ConfigurationManager.AppSettings[nameof(startupData.DefaultUrl)] ??
                                          String.Empty;
                 log.Info($"DefaultUrl: {startupData.DefaultUrl}");
 
-                startupData.DefaultFaqUrl = ConfigurationManager.AppSettings[$"{nameof(startupData.DefaultFaqUrl)}"] ??
+                startupData.DefaultFaqUrl = ConfigurationManager.AppSettings[nameof(startupData.DefaultFaqUrl)] ??
                                          String.Empty;
                 log.Info($"DefaultFaqUrl: {startupData.DefaultFaqUrl}");
 
                 int retryCount;
-                startupData.RetryCount = int.TryParse(ConfigurationManager.AppSettings[$"{nameof(startupData.RetryCount)}"],
+                startupData.RetryCount = int.TryParse(ConfigurationManager.AppSettings[nameof(startupData.RetryCount)],
                                                       out retryCount)
                                              ? retryCount
                                              : 5;
                 log.Info($"{nameof(startupData.RetryCount)}: {startupData.RetryCount}");
 
-                startupData.SilentMode = ConfigurationManager.AppSettings[$"{nameof(startupData.SilentMode)}"] ??
+                startupData.SilentMode = ConfigurationManager.AppSettings[nameof(startupData.SilentMode)] ??
                                          "InstallApp";
                 log.Info($"SilentMode: {startupData.SilentMode}");
 
-                startupData.SilentModeArg = ConfigurationManager.AppSettings[$"{nameof(startupData.SilentModeArg)}"] ??
+                startupData.SilentModeArg = ConfigurationManager.AppSettings[nameof(startupData.SilentModeArg)] ??
                                             String.Empty;
                 log.Info($"SilentModeArg: {startupData.SilentModeArg}");
 
@@ -154,7 +154,7 @@ namespace Downloader
                     // On a missing or unknown value, LaunchAppMode keeps its default and only a
                     // warning is logged.
                     startupData.LaunchAppMode = (LaunchAppMode)Enum.Parse(typeof(LaunchAppMode),
-                                                            ConfigurationManager.AppSettings[$"{nameof(startupData.LaunchAppMode)}"]);
+                                                            ConfigurationManager.AppSettings[nameof(startupData.LaunchAppMode)]);
                 }
                 catch (Exception e) when (e is ArgumentException || e is ArgumentNullException || e is OverflowException)
                 {
@@ -163,11 +163,11 @@ namespace Downloader
                 log.Info($"LaunchAppMode: {startupData.LaunchAppMode}");
 
                 startupData.ThirdPartyExe =
-                    ConfigurationManager.AppSettings[$"{nameof(startupData.ThirdPartyExe)}"];
+                    ConfigurationManager.AppSettings[nameof(startupData.ThirdPartyExe)];
                 log.Info($"ThirdPartyExe: {startupData.ThirdPartyExe}");
 
                 startupData.ThirdPartyExeArg =
-                    ConfigurationManager.AppSettings[$"{nameof(startupData.ThirdPartyExeArg)}"] ?? String.Empty;
+                    ConfigurationManager.AppSettings[nameof(startupData.ThirdPartyExeArg)] ?? String.Empty;
                 log.Info($"ThirdPartyExeArg: {startupData.ThirdPartyExeArg}");
 
                 startupData.ExeFileName = Path.GetFileName(Process.GetCurrentProcess().MainModule?.FileName);
@@ -304,12 +304,12 @@ namespace Downloader
                     log.Info("Extra argument: " + arg);
                 }
 
-                var pl = new PlatformUtility();
+                var platformUtility = new PlatformUtility();
 
                 // The hardware id is recomputed because the app option may have changed
                 // LocalAppDataPath. UpdateJsonPath must also run after the options so the file
                 // paths follow the new folder.
-                startupData.Hwid = pl.GetHwid(startupData.LocalAppDataPath);
+                startupData.Hwid = platformUtility.GetHwid(startupData.LocalAppDataPath);
 
                 return UpdateJsonPath(startupData);
             }
