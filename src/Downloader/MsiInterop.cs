@@ -39,8 +39,8 @@ namespace Downloader
     {
       List<string> list = new List<string>();
       StringBuilder strProductCode = new StringBuilder(4096);
-      int num = 0;
-      while (MsiEnumProducts(num++, strProductCode) == 0)
+      int productIndex = 0;
+      while (MsiEnumProducts(productIndex++, strProductCode) == 0)
       {
         // The capacity is reset on each pass because MsiGetProductInfo overwrites it through the
         // ref argument.

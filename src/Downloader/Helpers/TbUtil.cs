@@ -10,12 +10,12 @@ namespace Downloader.Helpers
   {
     private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-    // Implementation Comfortable Taskbar decorator
+    // The shell's ITaskbarList4 interface, declared up to SetProgressValue, the last method used.
     [ComImport,
     Guid("c43dc798-95d1-4bea-9030-bb99e2983a1a"),
     InterfaceType(ComInterfaceType.InterfaceIsIUnknown),
-    CoClass(typeof(Tb))]
-    private interface ITbList
+    CoClass(typeof(TaskbarList))]
+    private interface ITaskbarList4
     {
       void HrInit();
       void AddTab(IntPtr hwnd);
@@ -28,11 +28,11 @@ namespace Downloader.Helpers
 
     // The shell's TaskbarList object (CLSID_TaskbarList).
     [ComImport, Guid("56FDF344-FD6D-11d0-958A-006097C9A090")]
-    private class Tb
+    private class TaskbarList
     {
     }
 
-    private enum Dwm : uint
+    private enum DwmWindowAttribute : uint
     {
       DWMWA_FORCE_ICONIC_REPRESENTATION = 7,
       DWMWA_HAS_ICONIC_BITMAP = 10
@@ -51,7 +51,7 @@ namespace Downloader.Helpers
     private static extern int DwmSetWindowAttribute(IntPtr hwnd, uint dwAttribute, IntPtr pvAttribute, uint cbAttribute);
 
     private readonly IntPtr hwnd;
-    private readonly ITbList tb;
+    private readonly ITaskbarList4 taskbarList;
 
     /// <summary>
     /// The COM taskbar object must be initialized with HrInit before any other call on it.
@@ -59,8 +59,8 @@ namespace Downloader.Helpers
     public TbUtil(IntPtr handle)
     {
       hwnd = handle;
-      tb = new Tb() as ITbList;
-      tb.HrInit();
+      taskbarList = new TaskbarList() as ITaskbarList4;
+      taskbarList.HrInit();
     }
 
     /// <summary>
@@ -73,8 +73,8 @@ namespace Downloader.Helpers
         return;
       }
 
-      SetWindowAttribute((uint)Dwm.DWMWA_FORCE_ICONIC_REPRESENTATION, true);
-      SetWindowAttribute((uint)Dwm.DWMWA_HAS_ICONIC_BITMAP, true);
+      SetWindowAttribute((uint)DwmWindowAttribute.DWMWA_FORCE_ICONIC_REPRESENTATION, true);
+      SetWindowAttribute((uint)DwmWindowAttribute.DWMWA_HAS_ICONIC_BITMAP, true);
       var thumbnailSize = new Size(200, 81);
       UpdatePreview(initScreen);
       UpdateThumbnail(initScreen, thumbnailSize);
@@ -86,7 +86,7 @@ namespace Downloader.Helpers
         return;
       }
 
-      SetWindowAttribute((uint)Dwm.DWMWA_FORCE_ICONIC_REPRESENTATION, false);
+      SetWindowAttribute((uint)DwmWindowAttribute.DWMWA_FORCE_ICONIC_REPRESENTATION, false);
     }
 
     public void UpdatePreview(Bitmap screen)
@@ -120,7 +120,7 @@ namespace Downloader.Helpers
       }
 
       try {
-        tb.SetProgressValue(hwnd, (ulong)progress, 100);
+        taskbarList.SetProgressValue(hwnd, (ulong)progress, 100);
       } catch (Exception ex) {
         log.Warn($"{nameof(UpdateProgress)} error. Progress: {progress}", ex);  
       }
