@@ -34,7 +34,6 @@ namespace Common.Managers.UserActivity
             return !(a1 == a2);
         }
 
-        // 003 shall be used with Equals(object obj)
         public override bool Equals(object obj)
         {
             if (obj is ActivityTimeSpan ats)
@@ -43,13 +42,12 @@ namespace Common.Managers.UserActivity
             return false;
         }
 
-        // 003 shall be used with ==
         public override int GetHashCode()
         {
             // Spans that are equal have equal hashes, as == and Equals need.
             return Start.GetHashCode() ^ End.GetHashCode();
         }
-    };
+    }
 
     /// <summary>
     /// UserActivityManager provides the user activity sending via IStatistics interface.
@@ -178,8 +176,7 @@ namespace Common.Managers.UserActivity
             var ms = (long)idleTimeout.TotalMilliseconds;
             if (ms < 0 || ms > Int32.MaxValue || idleTimeout == TimeSpan.Zero)
             {
-                var errorMessage = $"Call {nameof(WatchIdle)} with invalid timeout: {idleTimeout}.";
-                log.Error(errorMessage);
+                log.Error($"Call {nameof(WatchIdle)} with invalid timeout: {idleTimeout}.");
                 throw new ArgumentOutOfRangeException(nameof(idleTimeout), "The value of timeout is negative or zero or is greater than Int32.MaxValue milliseconds.");
             }
 
@@ -189,7 +186,7 @@ namespace Common.Managers.UserActivity
                     return false;
 
                 // One-shot timer with an infinite period. The callback re-arms it itself.
-                this.watchIdleTimer = new Timer(new TimerCallback(WatchIdleCallback), null, idleTimeout, Timeout.InfiniteTimeSpan);
+                this.watchIdleTimer = new Timer(WatchIdleCallback, null, idleTimeout, Timeout.InfiniteTimeSpan);
                 this.watchIdleTimeout = idleTimeout;
                 return true;
             }
@@ -220,7 +217,7 @@ namespace Common.Managers.UserActivity
                         this.watchIdleTimer.Change(idleTimeout - elapsed, Timeout.InfiniteTimeSpan);
                     }
                 }
-            };
+            }
         }
 
         /// <summary>
@@ -276,8 +273,6 @@ namespace Common.Managers.UserActivity
 
             // The state being left is always the other one.
             var from = to == this.active ? this.idle : this.active;
-            var tox = to;
-
             // True only when the state being left was running, i.e. an interval was just closed.
             if (from.SwitchTo(to))
             {
@@ -288,17 +283,17 @@ namespace Common.Managers.UserActivity
                     from.MergeLastIntervals();
                 }
 
-                if (tox.ElapsedMoreThanThreshold)
+                if (to.ElapsedMoreThanThreshold)
                 {
                     // If we need sending from state, then we send them both.
                     if (from.ElapsedMoreThanThreshold)
                     {
-                        this.SendActivity(tox);
+                        this.SendActivity(to);
                     }
                     else
                     {
                         // We need merge the last intervals, so we wait for it
-                        tox.MarkAsPendingMerge();
+                        to.MarkAsPendingMerge();
                     }
                 }
 
