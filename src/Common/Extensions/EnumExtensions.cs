@@ -13,8 +13,8 @@ namespace Common.Extensions
         public static string GetDescription(this Enum enumValue)
         {
             var memberInfo = enumValue.GetType().GetMember(enumValue.ToString()).FirstOrDefault();
-            var displayAttributes = memberInfo?.GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault();
-            return (displayAttributes as DescriptionAttribute)?.Description ?? enumValue.ToString();
+            var descriptionAttribute = memberInfo?.GetCustomAttributes(typeof(DescriptionAttribute), false).FirstOrDefault();
+            return (descriptionAttribute as DescriptionAttribute)?.Description ?? enumValue.ToString();
         }
     }
 }

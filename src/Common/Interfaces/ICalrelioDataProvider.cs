@@ -13,7 +13,7 @@ namespace Common.Interfaces
         string GetEmulatorWindowTitle();
         string GeEmulatorWindowLocalIconPath();
         /// <summary>
-        /// Attempts the fetch up to retryCount times, 100 by default.
+        /// Attempts the fetch up to retryCount + 1 times, retryCount being 100 by default.
         /// </summary>
         CalreLioData TryReadCalrelioDataFromServer(string jsonUrl, int retryCount = 100);
     }

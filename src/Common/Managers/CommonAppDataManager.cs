@@ -98,7 +98,6 @@ namespace Common.Managers
                 return string.Empty;
             }
 
-            var result = url;
             // In Calrelio-only mode there is no app id, so the game title fills {AppId}.
             var stringToReplace = !commonAppData.IsCalrelioOnly
                 ? commonAppData.AppId
@@ -107,7 +106,7 @@ namespace Common.Managers
             // The patterns work as literal text here because a brace not followed by a count is
             // not a quantifier; the match is case-insensitive, and "$" in a replacement value is
             // read as a substitution token.
-            return Regex.Replace(Regex.Replace(result, "{AppId}", stringToReplace, RegexOptions.IgnoreCase), "{Source}", commonAppData.Source, RegexOptions.IgnoreCase);
+            return Regex.Replace(Regex.Replace(url, "{AppId}", stringToReplace, RegexOptions.IgnoreCase), "{Source}", commonAppData.Source, RegexOptions.IgnoreCase);
         }
 
         public static string ParseTemplateImageUrl(this CommonAppData commonAppData, string url, int width, int height)

@@ -152,8 +152,7 @@ namespace Common.Managers
             switch (shortcutType)
             {
                 case ShortcutType.Calrelio:
-                    var path = Path.Combine(installPath, "calrelio");
-                    return path;
+                    return Path.Combine(installPath, "calrelio");
             }
             return null;
         }

@@ -72,14 +72,14 @@ namespace Common.Managers
                 UninstallData uninstallData;
                 lock (syncRoot)
                 {
-                    var mySerializer = new XmlSerializer(typeof(UninstallData));
+                    var serializer = new XmlSerializer(typeof(UninstallData));
          
                     using (Stream fs = fileSystem.FileOpenRead(this.UninstallDataPath))
                     using (var xmlTextReader = new XmlTextReader(fs) { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null })
                     {
                         // The cast gives null when the root is not UninstallData, and that null is
                         // normalized to an empty record.
-                        uninstallData = mySerializer.Deserialize(xmlTextReader) as UninstallData;
+                        uninstallData = serializer.Deserialize(xmlTextReader) as UninstallData;
                     }
                 }
 
@@ -104,12 +104,12 @@ namespace Common.Managers
             {
                 lock (syncRoot)
                 {
-                    var mySerializer = new XmlSerializer(typeof(UninstallData));
+                    var serializer = new XmlSerializer(typeof(UninstallData));
 
                     using (Stream fs = fileSystem.FileOpenWrite(this.UninstallDataPath))
                     using (var xmlTextWriter = new XmlTextWriter(fs, new UTF8Encoding(false)))
                     {
-                        mySerializer.Serialize(xmlTextWriter, uninstallData);
+                        serializer.Serialize(xmlTextWriter, uninstallData);
                         xmlTextWriter.Flush();
                     }
                     return true;
@@ -134,8 +134,8 @@ namespace Common.Managers
             }
 
             // Null when Shortcuts is null. GetValueOrDefault treats that as not found.
-            var checker = uninstallData.Shortcuts?.Any(s => string.Equals(s?.FilePath, filePath, StringComparison.OrdinalIgnoreCase));
-            if (!checker.GetValueOrDefault())
+            var isRecorded = uninstallData.Shortcuts?.Any(s => string.Equals(s?.FilePath, filePath, StringComparison.OrdinalIgnoreCase));
+            if (!isRecorded.GetValueOrDefault())
             {
                 log.Info($"Add shortcut path '{filePath}'.");
                 uninstallData.Shortcuts ??= new List<Shortcut>();

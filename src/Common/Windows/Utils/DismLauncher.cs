@@ -49,8 +49,7 @@ namespace Common.Windows.Utils
                     break;
             }
 
-            var cmd = "/online " + actionCmd;
-            return RunUtil(cmd);
+            return RunUtil("/online " + actionCmd);
         }
 
         /// <summary>

@@ -182,7 +182,7 @@ namespace Common.Windows.Utils
                     try
                     {
                         localMachine = new PrincipalContext(ContextType.Machine);
-                        group = GroupPrincipal.FindByIdentity(localMachine, wellKnownGroup.Rid);
+                        group = GroupPrincipal.FindByIdentity(localMachine, wellKnownGroup.Sid);
                         // A null or empty name means the account running this process.
                         user = string.IsNullOrEmpty(userNameOrSid) ? UserPrincipal.Current : UserPrincipal.FindByIdentity(localMachine, userNameOrSid);
                         log.Debug(string.Format("{0} complete, user: '{1}'", nameof(InternalInitThroughThreadPool), user));
@@ -212,18 +212,18 @@ namespace Common.Windows.Utils
         public class WellKnownGroup
         {
             /// <summary>
-            /// The group is looked up by the SID string in Rid. Name appears only in log messages.
+            /// The group is looked up by its SID. Name appears only in log messages.
             /// </summary>
             public static readonly WellKnownGroup HyperVAdmins = new WellKnownGroup("S-1-5-32-578", "Hyper-V Admins");
 
-            private WellKnownGroup(string rid, string name)
+            private WellKnownGroup(string sid, string name)
             {
-                Rid = rid;
+                Sid = sid;
                 Name = name;
             }
 
             public string Name { get; private set; }
-            public string Rid { get; private set; }
+            public string Sid { get; private set; }
         }
     }
 }

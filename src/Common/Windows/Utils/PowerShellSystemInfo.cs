@@ -19,10 +19,10 @@ namespace Common.Windows.Utils
         /// This is 1048576, because the memory values are in KB. For example, 16777216 KB / 1048576
         /// = 16.0 GB.
         /// </summary>
-        private const double KbtoGb = 1024 * 1024;
+        private const double KbToGb = 1024 * 1024;
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-        #region Properties (now dynamic)
+        #region Properties
         override public string Cpu
         {
             get
@@ -171,7 +171,7 @@ namespace Common.Windows.Utils
 
                 // A parse failure returns 0 without caching, so the next read queries again.
                 if (!long.TryParse(new PowerShellLauncher(PowerShellLauncher.WmiClass.Win32_OperatingSystem).GetValue("TotalVisibleMemorySize"), out long totalMemory)) return 0;
-                ramAvailable = totalMemory / KbtoGb;
+                ramAvailable = totalMemory / KbToGb;
                 log.Info($"RAM Available: {ramAvailable:N1}GB");
                 return ramAvailable.Value;
             }
@@ -184,8 +184,8 @@ namespace Common.Windows.Utils
             {
                 // This is parsed as int KB, so values above 2147483647 KB (about 2048 GB) fail and
                 // report CantDetect. It is not cached.
-                if (!int.TryParse(new PowerShellLauncher(PowerShellLauncher.WmiClass.Win32_OperatingSystem).GetValue("FreePhysicalMemory"), out int freeMemory)) return CantDetect("RamFree"); ;
-                double inGb = freeMemory / KbtoGb;
+                if (!int.TryParse(new PowerShellLauncher(PowerShellLauncher.WmiClass.Win32_OperatingSystem).GetValue("FreePhysicalMemory"), out int freeMemory)) return CantDetect("RamFree");
+                double inGb = freeMemory / KbToGb;
                 return $"{inGb:N1}GB";
             }
         }
@@ -223,9 +223,9 @@ namespace Common.Windows.Utils
             }
             // This takes the first digit group of each caption, e.g. "Microsoft .NET Framework
             // 4.5.1 SDK" gives "4.5.1".
-            var version = new Regex(@"\d+(.\d+)*");
+            var versionRegex = new Regex(@"\d+(.\d+)*");
             // Captions without digits are dropped and duplicate versions are kept once.
-            var result = versionRawCollection.Select(v => version.Match(v).Value).Where(v => !string.IsNullOrEmpty(v)).Distinct().ToArray();
+            var result = versionRawCollection.Select(v => versionRegex.Match(v).Value).Where(v => !string.IsNullOrEmpty(v)).Distinct().ToArray();
             // This is a string sort, not a version sort, so "10.0" comes before "4.5".
             Array.Sort(result);
             log.Info($"Installed .NET Framework versions: {string.Join("; ", result)}");
