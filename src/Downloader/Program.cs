@@ -111,7 +111,7 @@ namespace Downloader
                 return;
             }
 
-            UninstallDataManager uninstallDataManager = new UninstallDataManager(Path.Combine(startupData.LocalAppDataPath, "UninstallData.xml"));
+            UninstallDataManager uninstallDataManager = new UninstallDataManager(Path.Combine(startupData.LocalAppDataPath, UninstallDataManager.UninstallDataFilename));
             ShortcutManager shortcutManager = new ShortcutManager(stats, uninstallDataManager, platformUtility, 
                 startupData.InstallPath, startupData.DesktopUserPath,  
                 new ShortcutLinkCreatorFactory().GetShortcutLinkCreators(), startupData.IsQuietMode);

@@ -108,7 +108,7 @@ namespace Downloader.Helpers
       }
 
       try {
-        var userConfigFilePath = Path.Combine(startupData.LocalAppDataPath, "userconfig.json");
+        var userConfigFilePath = Path.Combine(startupData.LocalAppDataPath, CommonConfigurationManager.ConfigFilename);
         if (!File.Exists(userConfigFilePath)) {
           log.Debug($"The '{userConfigFilePath}' file doesn't exist.");
           return false;
