@@ -273,6 +273,7 @@ namespace Common.Managers.UserActivity
 
             // The state being left is always the other one.
             var from = to == this.active ? this.idle : this.active;
+
             // True only when the state being left was running, i.e. an interval was just closed.
             if (from.SwitchTo(to))
             {
